@@ -1,0 +1,170 @@
+using System;
+using System.Text;
+
+namespace Lanrinix.Common.ExcelConnector
+{
+ internal static class Strings
+ {
+  /// <summary>
+  /// Оно извлекает цифру после R или С в строке типа R15 или R[15]
+  /// найденная цифра прибовляется к позиции текущей ячейки. (100 percent javaScript style)
+  /// </summary>
+  /// <param name="Str">Строка из R1C1</param>
+  /// <param name="curPos">текущая позиция</param>
+  static int MakeNum(string Str,int curPos)
+  {
+   char[] buf = new char[5];
+   // A bare "R" or "C" means the current position. "R15" is absolute and gives 15. "R[2]" is
+   // relative and adds 2 to curPos.
+   if(Str.Length==1) return curPos;
+   else if(Str[1]!='[')
+   {
+    Str.CopyTo(1,buf,0,Str.Length-1);
+    string S = new string(buf);
+    return Convert.ToInt32(S);
+   }
+   else
+   {
+    // Skips the letter and "[" and drops the trailing "]".
+    Str.CopyTo(2,buf,0,Str.Length-3);
+    string S = new string(buf);
+    return curPos+Convert.ToInt32(S);
+   }
+  }
+
+  static bool IsFormula(string In, int pos)
+  {
+   for(int i=0;i<Consts.Formulas.Length;i++)
+   {
+	int it = In.IndexOf(Consts.Formulas[i], StringComparison.CurrentCultureIgnoreCase); 
+    // Only the first occurrence of each name is checked. A position inside that name, or one past
+    // its end, counts as part of a function name.
+    if( it>=0 && (pos>=it && pos<=(it+Consts.Formulas[i].Length)) )
+    {
+     return true;
+    }
+   }
+   return false;
+  }
+
+  /// <summary>
+  /// Данная функция выдает значения R1C1 формата в A1(Speradsheet) 
+  /// </summary>
+  /// <param name="R1C1">Строка R1C1</param>
+  /// <param name="curRow">следующий ряд</param>
+  /// <param name="curCol">следующий столбец</param>
+  public static string ConvertR1C1(string R1C1, int curRow, int curCol)
+  {
+   StringBuilder res  = new StringBuilder("");
+   StringBuilder row  = new StringBuilder("");
+   StringBuilder col  = new StringBuilder("");
+
+   // Made one-based so that relative offsets give A1 row and column numbers.
+   curRow++;
+   curCol++;         
+
+   int i0 = Convert.ToInt32('0');
+   int i9 = Convert.ToInt32('9');
+
+   string in_ = R1C1;
+   int i=0;
+   while(i<R1C1.Length)
+   {
+    // An 'R' starts a reference only when it is not part of a known function name.
+    if(in_[i]!='R' || IsFormula(in_,i))
+    {
+     res.Append(in_[i]);
+     i++;
+    }
+    else
+    {
+     row.Length=0;
+     col.Length=0;
+     // Everything from the R up to the C is the row part.
+     for(;i<R1C1.Length && in_[i]!='C';i++)
+     {
+      row.Append(in_[i]);
+     }
+     col.Append(in_[i]);
+     i++;
+	
+     // The column part takes digits, brackets and minus signs, and stops after ']'. At row 0,
+     // column 0, "=R[1]C2" gives "=B2".
+     for(;i<R1C1.Length && ( in_[i]=='[' || in_[i]==']' ||in_[i]=='-' || (Convert.ToInt32(in_[i])>=i0 &&
+						   Convert.ToInt32(in_[i])<=i9) );i++)
+     {
+      col.Append(in_[i]);
+      if(in_[i]==']')
+      {
+       i++;
+       break;
+      }
+     }
+ 
+     res.Append(MakeAddress(MakeNum(row.ToString(),curRow),MakeNum(col.ToString(),curCol)));
+    }  
+    
+   }
+   return res.ToString();
+  }
+
+  public static string PathConverter(string file)
+  {
+   file = file.Replace("\\","/");
+   return "file:///"+file;
+  }
+
+  public static string Replace(string Input, char from, char to)
+  {
+   StringBuilder res = new StringBuilder("");
+   for(int i=0;i<Input.Length;i++)
+   {
+    if(Input[i]==from)
+    {
+     res.Append(to);
+    }
+    else
+    {
+     res.Append(Input[i]);
+    }
+   }
+   return res.ToString();
+  }
+
+
+  /// <summary>
+  /// Эта функция используется для получения адреса ячейки в формат B2 со строки и столбца(1,1);
+  /// </summary>
+  /// <param name="col">Столбец</param>
+  public static string ParseColumn(int col)
+  {
+   int A=Convert.ToInt32('A')-1;
+   string ret = "";
+   do
+   {
+    // Bijective base 26 with no zero digit: a remainder of 0 means 'Z' and borrows one from the
+    // quotient. 26 gives "Z" and 28 gives "AB".
+    int i = col % 26;
+    int j = col / 26;
+    if (i == 0)
+    {
+     i = 26;
+     j--;
+    }
+    ret = char.ConvertFromUtf32(A + i) + ret;
+    col = j;
+   } while (col > 0);
+   return ret;
+  }
+  public static string MakeAddress(int row, int col)
+  {
+   return (ParseColumn(col) + row.ToString());
+  }
+
+  private static string MakeAddress(int row1, int col1, int row2, int col2)
+  {
+   return MakeAddress(row1,col1)+":"+MakeAddress(row2,col2);
+  }
+ 
+ }
+}
