@@ -104,7 +104,7 @@ namespace Lanrinix.Common.ExcelConnector.MSO
         /// <summary>
         /// Invoke method
         /// </summary>
-        public static Object Invoke(object obj, string method, BindingFlags binding, object[] par)
+        public static Object Invoke(object obj, string method, BindingFlags binding, params object[] par)
         {
             try
             {

@@ -5,7 +5,7 @@ namespace Lanrinix.Common.ExcelConnector.MSO {
 	/// <summary>
 	/// Excel-side shape, exposing only its text frame.
 	/// </summary>
-	internal class Shape : AbstractObjectClass, IShape {
+	internal partial class Shape : AbstractObjectClass, IShape {
 		public Shape(Object Obj) : base(Obj) { }
 
 		#region IShape Members

@@ -473,7 +473,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
  /// <summary>
  /// Private class implements IColumn interface.
  /// </summary>
- internal class Column : HasIndex,Interfaces.IColumn
+ internal partial class Column : HasIndex,Interfaces.IColumn
  {
   object _Column;
   object _Columns;
