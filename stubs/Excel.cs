@@ -356,6 +356,8 @@ namespace Stubs.Excel
             if (value == null || value == Type.Missing) return;
             if (value is string text && text.StartsWith("=") && text.Length > 1) { Formula = text; R1C1 = false; return; }
             if (value is string s && s.Length == 0) return;
+            double number;
+            if (value is string digits && double.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out number)) { Constant = number; return; }
             Constant = value is string || value is bool || value is DateTime ? value : Convert.ToDouble(value, CultureInfo.InvariantCulture);
         }
 
@@ -775,11 +777,11 @@ namespace Stubs.Excel
             var sorted = rows.Where(r => r.Key != null).OrderBy(r => r.Key, Comparer<object>.Create(CompareValues)).ToList();
             if (Convert.ToInt32(order) == Descending) sorted.Reverse();
             sorted.AddRange(rows.Where(r => r.Key == null));
-            var moves = new List<KeyValuePair<Cell, int>>();
+            var moves = new List<Tuple<Cell, int, int>>();
             for (int i = 0; i < sorted.Count; i++)
-                foreach (var cell in sorted[i].Cells) moves.Add(new KeyValuePair<Cell, int>(cell, r1 + i));
-            foreach (var move in moves) sheet.Move(move.Key, 0, 0);
-            foreach (var move in moves) sheet.Move(move.Key, move.Value, move.Key.Column);
+                foreach (var cell in sorted[i].Cells) moves.Add(Tuple.Create(cell, r1 + i, cell.Column));
+            foreach (var move in moves) sheet.Move(move.Item1, 0, 0);
+            foreach (var move in moves) sheet.Move(move.Item1, move.Item2, move.Item3);
         }
 
         private static int CompareValues(object a, object b)
@@ -792,7 +794,7 @@ namespace Stubs.Excel
 
         public void AutoFit()
         {
-            if (kind == Kind.Columns || WholeColumns)
+            if (kind == Kind.Columns || (kind == Kind.Cells && WholeColumns))
                 for (int c = c1; c <= c2; c++)
                 {
                     var texts = sheet.Store.Values.Where(x => x.Column == c && x.HasContent).Select(x => x.Text.Length).ToList();
@@ -808,7 +810,7 @@ namespace Stubs.Excel
 
         public void Group()
         {
-            var levels = kind == Kind.Columns || WholeColumns ? sheet.ColumnLevels : sheet.RowLevels;
+            var levels = kind == Kind.Columns || (kind == Kind.Cells && WholeColumns) ? sheet.ColumnLevels : sheet.RowLevels;
             int from = levels == sheet.ColumnLevels ? c1 : r1, to = levels == sheet.ColumnLevels ? c2 : r2;
             for (int i = from; i <= to; i++)
                 levels[i] = Math.Min(8, (levels.TryGetValue(i, out var l) ? l : 0) + 1);

@@ -1,0 +1,31 @@
+// Tries the library end to end on the stand-ins of stubs/: installs the COM stand-in, then works
+// through each connector's own Application as a caller would and prints what it read back.
+using System;
+using System.IO;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            Stubs.ComActivation.Install();
+            string folder = Path.Combine(Path.GetTempPath(), "lanrinix-example");
+            Directory.CreateDirectory(folder);
+            ExcelMso();
+        }
+
+        private static void ExcelMso()
+        {
+            var app = new Lanrinix.ExcelConnector.MSO.Application();
+            var sheet = app.WorkBooks.Add().WorkSheets[1];
+            sheet.Cells[1, 1].Value = 12.5;
+            sheet.Cells[2, 1].Value = 7.5;
+            sheet.Cells[3, 1].FormulaR1C1 = "=SUM(R[-2]C:R[-1]C)";
+            sheet.Range["A3"].Font.Bold = true;
+            sheet.Range["A1:A3"].NumberFormat = "0.00";
+            Console.WriteLine("Excel (MSO): A3 = {0}, bold = {1}", sheet.Cells[3, 1].Value, sheet.Range["A3"].Font.Bold);
+            app.Quit();
+        }
+    }
+}
