@@ -13,6 +13,7 @@ namespace Example
             string folder = Path.Combine(Path.GetTempPath(), "lanrinix-example");
             Directory.CreateDirectory(folder);
             ExcelMso();
+            CommonExcelMso();
         }
 
         private static void ExcelMso()
@@ -25,6 +26,21 @@ namespace Example
             sheet.Range["A3"].Font.Bold = true;
             sheet.Range["A1:A3"].NumberFormat = "0.00";
             Console.WriteLine("Excel (MSO): A3 = {0}, bold = {1}", sheet.Cells[3, 1].Value, sheet.Range["A3"].Font.Bold);
+            app.Quit();
+        }
+
+        private static void CommonExcelMso()
+        {
+            var app = new Lanrinix.Common.ExcelConnector.MSO.Application();
+            var sheet = app.WorkBooks.Add().WorkSheets[1];
+            sheet.Name = "Prices";
+            sheet.Cells[1, 1].Value = 3;
+            sheet.Cells[2, 1].Value = 1;
+            sheet.Range["A1:A2"].Sort(sheet.Range["A1"]);
+            sheet.Cells[3, 1].RoundValue("2,71828", 2);
+            sheet.Columns["A"].ColumnWidth = 15;
+            Console.WriteLine("Excel (Common MSO): {0} A1 = {1}, A3 = {2}, width = {3}", sheet.Name,
+                sheet.Cells[1, 1].Value, sheet.Cells[3, 1].Value, sheet.Columns[1].ColumnWidth);
             app.Quit();
         }
     }
