@@ -14,6 +14,7 @@ namespace Example
             Directory.CreateDirectory(folder);
             ExcelMso();
             CommonExcelMso();
+            ExcelOo();
         }
 
         private static void ExcelMso()
@@ -42,6 +43,18 @@ namespace Example
             Console.WriteLine("Excel (Common MSO): {0} A1 = {1}, A3 = {2}, width = {3}", sheet.Name,
                 sheet.Cells[1, 1].Value, sheet.Cells[3, 1].Value, sheet.Columns[1].ColumnWidth);
             app.Quit();
+        }
+
+        private static void ExcelOo()
+        {
+            var app = new Lanrinix.ExcelConnector.OO.Application();
+            var sheet = app.WorkBooks.Add().WorkSheets[1];
+            sheet.Cells[1, 1].Value = 2.0;
+            sheet.Cells[2, 1].FormulaR1C1 = "=R[-1]C*2";
+            sheet.Range["A1"].Font.Bold = true;
+            Console.WriteLine("Calc (OO): A1 = {0}, A2 = {1}, bold = {2}, sheets = {3}", sheet.Cells[1, 1].Value,
+                sheet.Cells[2, 1].Value, sheet.Range["A1"].Font.Bold, app.ActiveWorkbook.WorkSheets.Count);
+            app.Dispose();
         }
     }
 }

@@ -10,9 +10,9 @@ namespace Lanrinix.ExcelConnector.OO
     {
         public static int Item(int Index)
         {
-            // The index wraps modulo 56 over the table; a negative index gives a negative
+            // The index wraps modulo the table length; a negative index gives a negative
             // remainder and throws.
-            int colInt = item[Index % 56];
+            int colInt = item[Index % item.Length];
             byte[] bytes = BitConverter.GetBytes(colInt);
             byte tb = bytes[0];
             // Swapping the lowest and third byte swaps the red and blue positions: 0x0000FF

@@ -128,7 +128,6 @@ namespace Lanrinix.ExcelConnector.OO
                         val = 1;
                     else
                         val = 0;
-					val = 0;
                     DynamicLink.Invoke(Object, "charUnderline", BindingFlags.PutDispProperty, val);
                     return;
                 }
