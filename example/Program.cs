@@ -15,6 +15,7 @@ namespace Example
             ExcelMso();
             CommonExcelMso();
             ExcelOo();
+            CommonExcelOo();
         }
 
         private static void ExcelMso()
@@ -55,6 +56,19 @@ namespace Example
             Console.WriteLine("Calc (OO): A1 = {0}, A2 = {1}, bold = {2}, sheets = {3}", sheet.Cells[1, 1].Value,
                 sheet.Cells[2, 1].Value, sheet.Range["A1"].Font.Bold, app.ActiveWorkbook.WorkSheets.Count);
             app.Dispose();
+        }
+
+        private static void CommonExcelOo()
+        {
+            var app = new Lanrinix.Common.ExcelConnector.OO.Application();
+            var sheet = app.WorkBooks.Add().WorkSheets[1];
+            sheet.Name = "Stock";
+            sheet.Cells[1, 1].Value = 0.5;
+            sheet.Range["A1"].NumberFormat = "0%";
+            sheet.Range["A1"].Font.Size = 12;
+            Console.WriteLine("Calc (Common OO): {0} A1 = {1}, size = {2}", sheet.Name, sheet.Cells[1, 1].Value,
+                sheet.Range["A1"].Font.Size);
+            app.Close();
         }
     }
 }

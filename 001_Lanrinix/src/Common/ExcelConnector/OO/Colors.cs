@@ -69,9 +69,9 @@ namespace Lanrinix.Common.ExcelConnector.OO {
 		};
 
 		public static int Item(int Index) {
-			// Modulo makes large indices wrap around, so 57 gives entry 1; a negative index leaves
+			// Modulo makes large indices wrap around, so 58 gives entry 1; a negative index leaves
 			// a negative remainder and throws.
-			int color = _Item[Index % 56];
+			int color = _Item[Index % _Item.Length];
 			byte[] col = BitConverter.GetBytes(color);
 			// Swapping bytes 0 and 2 turns 0xRRGGBB into 0xBBGGRR, so 0x0000FF becomes 0xFF0000.
 			byte t = col[0];

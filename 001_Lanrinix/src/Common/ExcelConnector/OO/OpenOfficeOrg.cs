@@ -834,7 +834,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
     // empty string.
     if(_Font!=null)
     {
-     return (double)Application.Invoke(_Font,"charHeight",BindingFlags.GetProperty,null);    			
+     return Convert.ToDouble(Application.Invoke(_Font,"charHeight",BindingFlags.GetProperty,null));    			
     }
     else
     {
@@ -862,7 +862,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp = (int)Application.Invoke(_Font,"charWeight",BindingFlags.GetProperty,null);
+     int temp = Convert.ToInt32(Application.Invoke(_Font,"charWeight",BindingFlags.GetProperty,null));
      // Only a weight of exactly 150 reads as bold; any other weight reads as not bold.
      if(temp==150)
      {
@@ -954,7 +954,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp = (int)Application.Invoke(_Font,"charUnderline",BindingFlags.GetProperty,null);
+     int temp = Convert.ToInt32(Application.Invoke(_Font,"charUnderline",BindingFlags.GetProperty,null));
      // Only the value 1 reads as underlined.
      if(temp==1)
      {
