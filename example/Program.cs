@@ -16,6 +16,7 @@ namespace Example
             CommonExcelMso();
             ExcelOo();
             CommonExcelOo();
+            WordMso(folder);
         }
 
         private static void ExcelMso()
@@ -69,6 +70,25 @@ namespace Example
             Console.WriteLine("Calc (Common OO): {0} A1 = {1}, size = {2}", sheet.Name, sheet.Cells[1, 1].Value,
                 sheet.Range["A1"].Font.Size);
             app.Close();
+        }
+
+        private static void WordMso(string folder)
+        {
+            var word = new Lanrinix.WordConnector.MSO.Application();
+            var doc = word.Documents.Add();
+            doc.Range().InsertAfter("Stock report");
+            doc.Range(0, 5).Font.Bold = true;
+            var excel = new Lanrinix.ExcelConnector.MSO.Application();
+            var sheet = excel.WorkBooks.Add().WorkSheets[1];
+            sheet.Cells[1, 1].Value = "Tea";
+            sheet.Cells[1, 2].Value = 3;
+            sheet.SaveToWord(doc);
+            excel.Quit();
+            string path = Path.Combine(folder, "report.doc");
+            doc.SaveAs(path);
+            Console.WriteLine("Word (MSO): {0} tables, words = {1}, saved: {2}", doc.Tables.Count, doc.ComputeStatistics(0),
+                File.ReadAllText(path).Replace("\n", " "));
+            word.Quit();
         }
     }
 }

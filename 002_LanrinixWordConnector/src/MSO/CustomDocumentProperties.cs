@@ -35,7 +35,7 @@ namespace Lanrinix.WordConnector.MSO
 
             public DocumentProperty Current
             {
-                get { return (DocumentProperty)wordDocumentProperties[position]; }
+                get { return (DocumentProperty)wordDocumentProperties[position + 1]; }
             }
             public void Dispose()
             {
@@ -46,7 +46,7 @@ namespace Lanrinix.WordConnector.MSO
 
             object System.Collections.IEnumerator.Current
             {
-                get { return wordDocumentProperties[position]; }
+                get { return wordDocumentProperties[position + 1]; }
             }
 
             public bool MoveNext()

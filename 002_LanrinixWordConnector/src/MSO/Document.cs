@@ -72,15 +72,15 @@ namespace Lanrinix.WordConnector.MSO
         public Interfaces.IRange Range()
         {
             // Both Range arguments are omitted, so Word returns the whole document. The new range
-            // gets this Document wrapper as its parent.
-            return new Range(Utils.DynamicLink.InvokeMethod(innerObject, "Range", new object[] { missing, missing }), this);
+            // gets this document's Word object as its parent, which its indexer asks for ranges.
+            return new Range(Utils.DynamicLink.InvokeMethod(innerObject, "Range", new object[] { missing, missing }), innerObject);
         }
 
         public Interfaces.IRange Range(int start, int end)
         {
             // Start and end are character positions, so Range(0, 5) covers the first five
             // characters.
-            return new Range(Utils.DynamicLink.InvokeMethod(innerObject, "Range", new object[] { start, end }), this);
+            return new Range(Utils.DynamicLink.InvokeMethod(innerObject, "Range", new object[] { start, end }), innerObject);
         }
 
         // Interfaces.DocumentProperties CustomDocumentProperties { get; }

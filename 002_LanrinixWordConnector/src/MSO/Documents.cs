@@ -68,7 +68,8 @@ namespace Lanrinix.WordConnector.MSO
 
         public IEnumerator GetEnumerator()
         {
-            throw new Exception("The method or operation is not implemented.");
+            for (int i = 1; i <= Count; i++)
+                yield return this[i];
         }
 		#endregion
 	}

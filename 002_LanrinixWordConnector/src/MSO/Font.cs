@@ -18,19 +18,19 @@ namespace Lanrinix.WordConnector.MSO
         #region Implementation of Lanrinix.WordConnector.Interfaces.IFont
         public int Size
         {
-            get { return (int)Utils.DynamicLink.InvokeGetProperty(font, "Size"); }
+            get { return System.Convert.ToInt32(Utils.DynamicLink.InvokeGetProperty(font, "Size")); }
             set { Utils.DynamicLink.InvokeSetProperty(font, "Size", value); }
         }
 
         public bool Bold
         {
-            get { return (bool)Utils.DynamicLink.InvokeGetProperty(font, "Bold"); }
+            get { return System.Convert.ToBoolean(Utils.DynamicLink.InvokeGetProperty(font, "Bold")); }
             set { Utils.DynamicLink.InvokeSetProperty(font, "Bold", value); }
         }
 
         public bool Italic
         {
-            get { return (bool)Utils.DynamicLink.InvokeGetProperty(font, "Italic"); }
+            get { return System.Convert.ToBoolean(Utils.DynamicLink.InvokeGetProperty(font, "Italic")); }
             set { Utils.DynamicLink.InvokeSetProperty(font, "Italic", value); }
         }
 
@@ -50,7 +50,7 @@ namespace Lanrinix.WordConnector.MSO
 
         public object Color
         {
-            get { return (string)Utils.DynamicLink.InvokeGetProperty(font, "Color"); }
+            get { return Utils.DynamicLink.InvokeGetProperty(font, "Color"); }
             set { Utils.DynamicLink.InvokeSetProperty(font, "Color", value); }
         }
         #endregion
