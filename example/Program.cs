@@ -17,6 +17,7 @@ namespace Example
             ExcelOo();
             CommonExcelOo();
             WordMso(folder);
+            WordOo(folder);
         }
 
         private static void ExcelMso()
@@ -89,6 +90,22 @@ namespace Example
             Console.WriteLine("Word (MSO): {0} tables, words = {1}, saved: {2}", doc.Tables.Count, doc.ComputeStatistics(0),
                 File.ReadAllText(path).Replace("\n", " "));
             word.Quit();
+        }
+
+        private static void WordOo(string folder)
+        {
+            var writer = new Lanrinix.WordConnector.OO.Application();
+            string notes = Path.Combine(folder, "notes.txt");
+            File.WriteAllText(notes, "Stock notes");
+            var doc = writer.Documents.Add(notes);
+            var calc = new Lanrinix.ExcelConnector.OO.Application();
+            var sheet = calc.WorkBooks.Add().WorkSheets[1];
+            sheet.Cells[1, 1].Value = "Milk";
+            sheet.Cells[1, 2].Value = 2.0;
+            sheet.SaveToWord(doc);
+            doc.Tables[1].Range.Columns[2].Cells[1].Range.Text = "3";
+            Console.WriteLine("Writer (OO): {0} documents, {1} tables", writer.Documents.Count, doc.Tables.Count);
+            writer.Quit();
         }
     }
 }

@@ -5,10 +5,10 @@
  * spells two ways is here twice). One office runs per process: every service manager hands out the
  * same Desktop until it is terminated. This file holds the service manager, the Desktop, frames,
  * controllers and windows, the dispatcher, CoreReflection for enum values and the PropertyValue
- * struct; OpenOfficeCalc.cs holds the spreadsheet documents.
- * loadComponentFromURL opens "private:factory/scalc" as a new spreadsheet, or reads a file: a file
- * whose first line is "[Sheet name]" is a spreadsheet in the plain text form OpenOfficeCalc.cs
- * writes.
+ * struct; OpenOfficeCalc.cs holds the spreadsheet documents and OpenOfficeWriter.cs the text ones.
+ * loadComponentFromURL opens "private:factory/scalc" as a new spreadsheet, "private:factory/swriter"
+ * as a new text document, or reads a file: a file whose first line is "[Sheet name]" is a
+ * spreadsheet in the plain text form OpenOfficeCalc.cs writes, any other a text document.
  */
 using System;
 using System.Collections.Generic;
@@ -70,13 +70,14 @@ namespace Stubs.OpenOffice
         {
             OfficeDocument document;
             if (url == "private:factory/scalc") document = CalcDocument.New();
+            else if (url == "private:factory/swriter") document = new WriterDocument();
             else
             {
                 string path = FromUrl(url);
                 if (!File.Exists(path)) throw new COMException("URL seems to be an unsupported one: " + url);
                 var lines = File.ReadAllLines(path);
                 if (lines.Length > 0 && lines[0].StartsWith("[") && lines[0].EndsWith("]")) document = CalcDocument.Read(lines);
-                else throw new COMException("Unsupported file: " + url);
+                else document = WriterDocument.Read(path);
                 if (!Convert.ToBoolean(PropertyValue.Find(args, "AsTemplate") ?? false)) document.Url = url;
             }
             document.Frame.Window.Visible = !Convert.ToBoolean(PropertyValue.Find(args, "Hidden") ?? false);
@@ -86,6 +87,8 @@ namespace Stubs.OpenOffice
         }
 
         public OfficeDocument getCurrentComponent() { return CurrentComponent; }
+
+        public Frame getCurrentFrame() { return CurrentComponent?.Frame; }
 
         public void terminate()
         {
@@ -149,7 +152,17 @@ namespace Stubs.OpenOffice
         public Controller Controller { get; }
         public ContainerWindow Window { get; } = new ContainerWindow();
 
+        public bool Active { get; private set; }
+
         public ContainerWindow getContainerWindow() { return Window; }
+
+        /// <summary>Makes this frame the active one and its document the Desktop's current component.</summary>
+        public void activate()
+        {
+            foreach (var other in Desktop.Current.Components) other.Frame.Active = false;
+            Active = true;
+            Desktop.Current.CurrentComponent = Controller.Document;
+        }
     }
 
     public class ContainerWindow : ComObject

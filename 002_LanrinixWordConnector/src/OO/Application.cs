@@ -57,7 +57,8 @@ namespace Lanrinix.WordConnector.OO
         {
             get
             {
-                return null;
+                // The Desktop's current component, wrapped as this connector's document.
+                return new Document(Utils.DynamicLink.InvokeMethod(application, "getCurrentComponent"), this);
             }
         }
 
@@ -73,10 +74,12 @@ namespace Lanrinix.WordConnector.OO
 
         public void Quit()
         {
+            Utils.DynamicLink.InvokeMethod(application, "terminate");
         }
 
         public void Activate()
         {
+            Utils.DynamicLink.InvokeMethod(Utils.DynamicLink.InvokeMethod(application, "getCurrentFrame"), "activate");
         }
         #endregion
 

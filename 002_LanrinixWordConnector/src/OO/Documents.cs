@@ -106,7 +106,7 @@ namespace Lanrinix.WordConnector.OO
         #region IEnumerable Members
         public System.Collections.IEnumerator GetEnumerator()
         {
-            throw new Exception("The method or operation is not implemented.");
+            return docsList.GetEnumerator();
         }
 		#endregion
 
