@@ -87,8 +87,8 @@ namespace Example
             excel.Quit();
             string path = Path.Combine(folder, "report.doc");
             doc.SaveAs(path);
-            Console.WriteLine("Word (MSO): {0} tables, words = {1}, saved: {2}", doc.Tables.Count, doc.ComputeStatistics(0),
-                File.ReadAllText(path).Replace("\n", " "));
+            Console.WriteLine("Word (MSO): {0} tables, words = {1}, saved to {2}: {3}", doc.Tables.Count, doc.ComputeStatistics(0),
+                path, File.ReadAllText(path).Replace("\n", " "));
             word.Quit();
         }
 

@@ -54,7 +54,7 @@ namespace Stubs.Word
 
     public class Documents : ComObject
     {
-        public readonly List<Document> Items = new List<Document>();
+        internal readonly List<Document> Items = new List<Document>();
         private int created;
         internal Document Active { get; set; }
 
@@ -165,7 +165,6 @@ namespace Stubs.Word
         public string Name { get; private set; }
         public string FullName { get; private set; } = "";
         public bool Saved { get; set; }
-        public bool Closed { get; private set; }
         public Window ActiveWindow { get; }
         public DocumentProperties CustomDocumentProperties { get; }
         public Bookmarks Bookmarks { get { return new Bookmarks(this); } }
@@ -271,7 +270,6 @@ namespace Stubs.Word
         public void Close(object saveChanges)
         {
             if (Convert.ToBoolean(saveChanges ?? false) && FullName != "") SaveAs(FullName);
-            Closed = true;
             documents.Items.Remove(this);
             if (documents.Active == this) documents.Active = documents.Items.LastOrDefault();
         }
@@ -447,7 +445,6 @@ namespace Stubs.Word
         private readonly int start, end;
         internal Characters(Story story, int start, int end) { this.story = story; this.start = start; this.end = end; }
 
-        public int Count { get { return end - start; } }
         public Font Font { get { return new Font(story, start, end); } }
         public Range Last { get { return new Range(story, end - 1, end); } }
     }
@@ -556,23 +553,19 @@ namespace Stubs.Word
     {
         private readonly Table table;
         internal Rows(Table table) { this.table = table; }
-        public int Count { get { return table.RowCount; } }
         /// <summary>WdRowAlignment: left 0, center 1, right 2.</summary>
         public int Alignment { get { return table.Alignment; } set { table.Alignment = value; } }
-        public Row Add() { table.AddRow(); return new Row(table.RowCount); }
+        public Row Add() { table.AddRow(); return new Row(); }
     }
 
     public class Row : ComObject
     {
-        internal Row(int index) { Index = index; }
-        public int Index { get; }
     }
 
     public class Columns : ComObject
     {
         private readonly Table table;
         internal Columns(Table table) { this.table = table; }
-        public int Count { get { return table.ColumnCount; } }
         public Column Item(int index)
         {
             if (index < 1 || index > table.ColumnCount) throw new COMException("The requested member of the collection does not exist.");
@@ -632,7 +625,6 @@ namespace Stubs.Word
     {
         private readonly Document document;
         internal Names(Document document) { this.document = document; }
-        public int Count { get { return document.BookmarkList.Count; } }
         public Name Item(string name) { return new Name(new Bookmarks(document).Item(name)); }
     }
 
@@ -726,7 +718,6 @@ namespace Stubs.Word
         private readonly Document document;
         private readonly int section;
         internal Headers(Document document, int section) { this.document = document; this.section = section; }
-        public int Count { get { return 3; } }
 
         public Header Item(int index)
         {
@@ -819,7 +810,6 @@ namespace Stubs.Word
     {
         private readonly Document document;
         internal Subdocuments(Document document) { this.document = document; }
-        public int Count { get { return document.SubdocumentList.Count; } }
         public bool Expanded { get; set; }
 
         public Subdocument AddFromFile(string name)
