@@ -25,7 +25,7 @@ namespace Stubs.OpenOffice
 
         public string Text { get { return string.Join("\n", Paragraphs); } }
 
-        public Text getText() { return new Text(this); }
+        public Text getText() { return new Text(); }
         public TextTables getTextTables() { return Tables; }
         public TextSections getTextSections() { return Sections; }
 
@@ -65,7 +65,7 @@ namespace Stubs.OpenOffice
         private void AddTable(List<string[]> rows)
         {
             if (rows.Count == 0) return;
-            Tables.Items.Add(new TextTable("Table" + (Tables.Items.Count + 1), rows.ToList()) { AfterParagraph = CursorParagraph });
+            Tables.Items.Add(new TextTable("Table" + (Tables.Items.Count + 1), rows.ToList()));
             Paragraphs.Insert(++CursorParagraph, "");
             rows.Clear();
         }
@@ -92,9 +92,6 @@ namespace Stubs.OpenOffice
     /// <summary>The document's text; the library reaches it only to hand it on.</summary>
     public class Text : ComObject
     {
-        private readonly WriterDocument document;
-        internal Text(WriterDocument document) { this.document = document; }
-        public string String { get { return document.Text; } }
     }
 
     public class TextTables : ComObject
@@ -118,7 +115,6 @@ namespace Stubs.OpenOffice
         internal TextTable(string name, List<string[]> rows) { Name = name; this.rows = rows; }
 
         public string Name { get; }
-        public int AfterParagraph { get; internal set; }
         public int RowCount { get { return rows.Count; } }
 
         public TableColumnsOfText getColumns() { return new TableColumnsOfText(rows[0].Length); }

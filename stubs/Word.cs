@@ -115,6 +115,13 @@ namespace Stubs.Word
             return start;
         }
 
+        /// <summary>Whether a table row starts at from: the next row end comes before the next paragraph mark.</summary>
+        internal static bool RowStarts(string text, int from)
+        {
+            int row = text.IndexOf(RowEnd, from), paragraph = text.IndexOf(Paragraph, from);
+            return row >= 0 && (paragraph < 0 || row < paragraph);
+        }
+
         /// <summary>Moves what is anchored in the text after an edit.</summary>
         protected virtual void Shift(int start, int end, int delta) { }
 
@@ -199,8 +206,7 @@ namespace Stubs.Word
                 string text = Chars;
                 for (int i = 0; i < text.Length;)
                 {
-                    int row = text.IndexOf(RowEnd, i), paragraph = text.IndexOf(Paragraph, i);
-                    if (row < 0 || row > paragraph) { i = paragraph + 1; continue; }
+                    if (!RowStarts(text, i)) { i = text.IndexOf(Paragraph, i) + 1; continue; }
                     var table = new Table(this, i);
                     tables.Add(table);
                     i = table.End;
@@ -243,9 +249,10 @@ namespace Stubs.Word
         {
             var html = new StringBuilder();
             string text = Chars;
+            var tables = TableList;
             for (int i = 0; i < text.Length;)
             {
-                var table = TableList.FirstOrDefault(t => t.Start == i);
+                var table = tables.FirstOrDefault(t => t.Start == i);
                 if (table != null)
                 {
                     html.Append("<table>");
@@ -341,9 +348,7 @@ namespace Stubs.Word
         public void InsertFile(string fileName)
         {
             string content = Story.Read(fileName);
-            int row = content.IndexOf(Story.RowEnd), paragraph = content.IndexOf(Story.Paragraph);
-            bool startsWithTable = row >= 0 && (paragraph < 0 || row < paragraph);
-            if (startsWithTable && Start > 0 && story.Chars[Start - 1] != Story.Paragraph && story.Chars[Start - 1] != Story.RowEnd)
+            if (Story.RowStarts(content, 0) && Start > 0 && story.Chars[Start - 1] != Story.Paragraph && story.Chars[Start - 1] != Story.RowEnd)
                 content = Story.Paragraph + content;
             Start = story.Replace(Start, End, content);
             End = Start + content.Length;
@@ -487,8 +492,8 @@ namespace Stubs.Word
             string text = document.Chars;
             for (int p = Start; ;)
             {
-                int row = text.IndexOf(Story.RowEnd, p), paragraph = text.IndexOf(Story.Paragraph, p);
-                if (row < 0 || row > paragraph) return rows;
+                if (!Story.RowStarts(text, p)) return rows;
+                int row = text.IndexOf(Story.RowEnd, p);
                 var cells = new List<(int, int)>();
                 for (int c = p; c < row;)
                 {
