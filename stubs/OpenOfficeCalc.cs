@@ -3,7 +3,8 @@
  * range that holds its cells; cells keep their content (number, text or formula) and their
  * properties, and every answer is computed from them. Positions are 0-based as in UNO. Formulas are
  * kept as written and are not worked out: getString of a formula cell answers the formula.
- * The dispatcher's ".uno:GoToCell" selects a range of the first sheet, and ".uno:SaveAs" writes an
+ * The dispatcher's ".uno:GoToCell" selects a range of the sheet that its "$Name.A1:B3" address names
+ * (of the first sheet where it names none), and ".uno:SaveAs" writes an
  * HTML table of the selection (FilterName with "HTML" and SelectionOnly) or of the first sheet's
  * used area, or else the plain text form: a line "[Sheet name]" starts a sheet and each following
  * line is a row of tab-separated cell contents, which loadComponentFromURL reads back.
@@ -64,7 +65,12 @@ namespace Stubs.OpenOffice
         internal override void Execute(string command, object[] args)
         {
             if (command == ".uno:GoToCell")
-                Controller.Selection = ActiveSheet.getCellRangeByName((string)PropertyValue.Find(args, "ToPoint"));
+            {
+                string point = (string)PropertyValue.Find(args, "ToPoint");
+                int dot = point.LastIndexOf('.');
+                var sheet = dot < 0 ? ActiveSheet : Sheets.getByName(point.Substring(0, dot).TrimStart('$'));
+                Controller.Selection = sheet.getCellRangeByName(point.Substring(dot + 1));
+            }
             else if (command == ".uno:SaveAs")
             {
                 string path = Desktop.FromUrl((string)PropertyValue.Find(args, "URL"));
@@ -100,7 +106,7 @@ namespace Stubs.OpenOffice
         public string Country { get; set; }
     }
 
-    /// <summary>The document's number formats: the built-in ones by key.</summary>
+    /// <summary>The document's number formats: the built-in ones and those added, by key.</summary>
     public class NumberFormats : ComObject
     {
         internal readonly Dictionary<int, string> Codes = new Dictionary<int, string>
@@ -114,6 +120,15 @@ namespace Stubs.OpenOffice
             foreach (var entry in Codes)
                 if (string.Equals(entry.Value, code, StringComparison.OrdinalIgnoreCase)) return entry.Key;
             return -1;
+        }
+
+        /// <summary>Keeps a new format code under the next free key and answers that key.</summary>
+        public int addNew(string code, Locale locale)
+        {
+            if (queryKey(code, locale, false) != -1) throw new COMException("ElementExistException: " + code);
+            int key = Codes.Keys.Max() + 1;
+            Codes[key] = code;
+            return key;
         }
     }
 
@@ -584,6 +599,7 @@ namespace Stubs.OpenOffice
         internal TableColumn(Spreadsheet sheet, int index) { this.sheet = sheet; Index = index; }
 
         public int Index { get; }
+        public RangeAddress getRangeAddress() { return new CellRange(sheet, Index, 0, Index, CalcDocument.MaxRows - 1).getRangeAddress(); }
         public object width { get { return sheet.Widths.TryGetValue(Index, out var w) ? w : Spreadsheet.DefaultWidth; } set { sheet.Widths[Index] = Convert.ToInt32(value); } }
         public object optimalWidth { set { if (Convert.ToBoolean(value)) sheet.Widths[Index] = sheet.OptimalWidth(Index); } }
     }

@@ -84,8 +84,13 @@ namespace Lanrinix.Tests
             Assert.Equal("new4", sheets.Add(sheets["Sheet2"]).Name);
             Assert.Equal("new5", sheets.Add(null, sheets["Sheet1"]).Name);
             Assert.Equal(new[] { "Sheet1", "new5", "new4", "Sheet2", "Sheet3", "new3" }, Doc.Sheets.Items.ConvertAll(s => s.Name).ToArray());
-            Assert.Equal(2, sheets["new4"].Index);
+            Assert.Equal(3, sheets["new4"].Index);
+            Assert.Equal("new4", sheets[sheets[3].Index].Name);
             Assert.Equal("Sheet2", sheets["new4"].Next.Name);
+            Assert.Equal("Sheet3", sheets["new4"].Next.Next.Name);
+            Assert.Null(sheets["new3"].Next);
+            sheets[5].Next.Delete();
+            Assert.Equal("new6", sheets.Add().Name);
 
             sheet.Cells[1, 1].Value = 4.0;
             sheet.Copy(null, null);
@@ -134,6 +139,10 @@ namespace Lanrinix.Tests
             Assert.Equal("=SUM(B1:B2)", Raw.Find(2, 1).Formula);
             sheet.Cells[1, 1].RoundValue(2.5, 0);
             Assert.Equal("=ROUND(2.5;0)", Raw.Find(0, 0).Formula);
+            sheet.Range["B3"].FormulaR1C1 = "=ROUND(R1C1;0)+ROUND(R2C1;0)";
+            Assert.Equal("=ROUND(A1;0)+ROUND(A2;0)", Raw.Find(2, 1).Formula);
+            sheet.Range["B3:C4"].Cells[2, 2].RoundValue(1.5, 0);
+            Assert.Equal("=ROUND(1.5;0)", Raw.Find(3, 2).Formula);
         }
 
         [Fact]
@@ -153,6 +162,13 @@ namespace Lanrinix.Tests
             sheet.Range["C1"].VerticalAlignment = -4108;
             Assert.Equal(0, Prop(0, 2, "horiJustify"));
             Assert.Equal(2, Prop(0, 2, "vertJustify"));
+            sheet.Range["D1"].HorizontalAlignment = (int)Lanrinix.Common.ExcelConnector.Consts.HorizontalAlignment.Right;
+            Assert.Equal(3, Prop(0, 3, "horiJustify"));
+            sheet.Range["D1"].NumberFormat = "0.000";
+            sheet.Range["D2"].NumberFormat = "0.000";
+            sheet.Range["D1"].Value = 2.5;
+            Assert.Equal("2.500", Raw.getCellByPosition(3, 0).getString());
+            Assert.Equal(Prop(0, 3, "NumberFormat"), Prop(1, 3, "NumberFormat"));
         }
 
         [Fact]
@@ -254,6 +270,10 @@ namespace Lanrinix.Tests
             sheet.Columns.AutoFit();
             Assert.Equal(9 * 200 + 100, Raw.Widths[2]);
             Assert.Equal(256, sheet.Columns.Count);
+            sheet.Columns["C"].Insert();
+            Assert.Equal("wide text", sheet.Cells[1, 4].Value);
+            sheet.Columns["D"].Copy(sheet.Columns["J"]);
+            Assert.Equal("wide text", sheet.Cells[1, 10].Value);
         }
 
         [Fact]
@@ -273,6 +293,9 @@ namespace Lanrinix.Tests
             Assert.Equal(1.0, sheet.Cells[2, 1].Value);
             sheet.Rows["2:3"].Delete();
             Assert.Equal(4.0, sheet.Cells[3, 1].Value);
+            sheet.Rows["2:4"].Insert();
+            Assert.Equal(4.0, sheet.Cells[6, 1].Value);
+            sheet.Rows["2:4"].Delete();
             sheet.Range["A1:A3"].Rows.Group();
             Assert.Equal(1, Raw.RowLevels[2]);
             sheet.Rows[3].RowHeight = 30;

@@ -81,8 +81,13 @@ namespace Lanrinix.Tests
             Assert.Equal("new4", sheets.Add(sheets["Sheet2"]).Name);
             Assert.Equal("new5", sheets.Add(Type.Missing, sheets["Sheet1"]).Name);
             Assert.Equal(new[] { "Sheet1", "new5", "new4", "Sheet2", "Sheet3", "new3" }, Doc.Sheets.Items.ConvertAll(s => s.Name).ToArray());
-            Assert.Equal(1, sheets["new5"].Index);
+            Assert.Equal(2, sheets["new5"].Index);
+            Assert.Equal("new5", sheets[sheets[2].Index].Name);
             Assert.Equal("new4", sheets["new5"].Next.Name);
+            Assert.Equal("Sheet2", sheets["new5"].Next.Next.Name);
+            Assert.Null(sheets["new3"].Next);
+            sheets[5].Next.Delete();
+            Assert.Equal("new6", sheets.Add().Name);
 
             sheet.Cells[1, 1].Value = 4.0;
             sheet.Copy(null, null);
@@ -132,6 +137,10 @@ namespace Lanrinix.Tests
             Assert.Equal("=SUM(B1:B2;A3)", Raw.Find(2, 1).Formula);
             sheet.Cells[1, 1].RoundValue("3,14159", 2);
             Assert.Equal("=ROUND(3.14159;2)", Raw.Find(0, 0).Formula);
+            sheet.Range["B3"].FormulaR1C1 = "=ROUND(R1C1;0)+ROUND(R2C1;0)";
+            Assert.Equal("=ROUND(A1;0)+ROUND(A2;0)", Raw.Find(2, 1).Formula);
+            sheet.Range["B3:C4"].Cells[2, 2].RoundValue(1.5, 0);
+            Assert.Equal("=ROUND(1.5;0)", Raw.Find(3, 2).Formula);
         }
 
         [Fact]
@@ -139,7 +148,7 @@ namespace Lanrinix.Tests
         {
             var range = sheet.Range["A1:B2"];
             range.NumberFormat = "0.00";
-            range.HorizontalAlignment = -4152;
+            range.HorizontalAlignment = (int)Consts.HorizontalAlignment.Right;
             range.VerticalAlignment = -4160;
             range.WrapText = true;
             sheet.Cells[1, 1].Value = 2.5;
@@ -152,7 +161,11 @@ namespace Lanrinix.Tests
             sheet.Range["C1"].VerticalAlignment = 1;
             Assert.Equal(2, Prop(0, 2, "horiJustify"));
             Assert.Equal(0, Prop(0, 2, "vertJustify"));
-            Assert.ThrowsAny<Exception>(() => sheet.Range["D1"].NumberFormat = "no such format");
+            sheet.Range["D1"].NumberFormat = "#,##0.00$";
+            sheet.Range["D2"].NumberFormat = "#,##0.00$";
+            sheet.Range["D1"].Value = 1234.5;
+            Assert.Equal("1,234.50$", Raw.getCellByPosition(3, 0).getString());
+            Assert.Equal(Prop(0, 3, "NumberFormat"), Prop(1, 3, "NumberFormat"));
         }
 
         [Fact]
@@ -268,6 +281,10 @@ namespace Lanrinix.Tests
             sheet.Columns.AutoFit();
             Assert.Equal(1 * 200 + 100, Raw.Widths[2]);
             Assert.Equal(256, sheet.Columns.Count);
+            sheet.Columns["C"].Insert();
+            Assert.Equal("b", sheet.Cells[1, 4].Value);
+            sheet.Columns["D"].Copy(sheet.Columns["J"]);
+            Assert.Equal("b", sheet.Cells[1, 10].Value);
         }
 
         [Fact]
@@ -288,6 +305,9 @@ namespace Lanrinix.Tests
             Assert.Equal(1.0, sheet.Cells[2, 1].Value);
             sheet.Rows["2:3"].Delete();
             Assert.Equal(4.0, sheet.Cells[3, 1].Value);
+            sheet.Rows["2:4"].Insert();
+            Assert.Equal(4.0, sheet.Cells[6, 1].Value);
+            sheet.Rows["2:4"].Delete();
             sheet.Rows[3].ClearContents();
             Assert.Equal("", sheet.Cells[3, 1].Value);
             sheet.Range["A1:A2"].Rows.Group();

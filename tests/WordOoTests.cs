@@ -143,7 +143,9 @@ namespace Lanrinix.Tests
         public void CalcSheetsGoIntoWriterDocuments()
         {
             var calc = new Lanrinix.ExcelConnector.OO.Application();
-            var sheet = calc.WorkBooks.Add().WorkSheets[1];
+            var book = calc.WorkBooks.Add();
+            book.WorkSheets[1].Cells[1, 1].Value = "first sheet";
+            var sheet = book.WorkSheets[2];
             sheet.Cells[1, 1].Value = "Item";
             sheet.Cells[2, 2].Value = 4.5;
             Assert.True(sheet.SaveToWord(doc));

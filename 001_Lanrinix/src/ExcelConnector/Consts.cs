@@ -162,7 +162,7 @@ namespace Lanrinix.ExcelConnector
 		{
 			Center = -4108,//По центру
 			Left = -4131,//По левому краю
-			Right = 4152//По правому краю
+			Right = -4152//По правому краю
 		}
 		public enum VerticalAlignment
 		{

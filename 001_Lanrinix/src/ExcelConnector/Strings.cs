@@ -38,18 +38,18 @@ namespace Lanrinix.ExcelConnector
         }
 
         /// <summary>
-        /// True when pos falls within, or one character after, the first match of any name in
+        /// True when pos falls within, or one character after, any match of any name in
         /// Consts.Formulas, so an 'R' inside a function name is not read as a reference.
         /// </summary>
         static bool IsFormula(string input, int pos)
         {
             for (int i = 0; i < Consts.Formulas.Length; i++)
             {
-                // Only the first match of each name is checked; later occurrences of the same name
-                // are not.
-                int p = input.IndexOf(Consts.Formulas[i], StringComparison.CurrentCultureIgnoreCase);
-                if (p >= 0 && pos >= p && pos <= p + Consts.Formulas[i].Length)
-                    return true;
+                // Every occurrence of each name is checked.
+                for (int p = input.IndexOf(Consts.Formulas[i], StringComparison.CurrentCultureIgnoreCase); p >= 0;
+                     p = input.IndexOf(Consts.Formulas[i], p + 1, StringComparison.CurrentCultureIgnoreCase))
+                    if (pos >= p && pos <= p + Consts.Formulas[i].Length)
+                        return true;
             }
             return false;
         }

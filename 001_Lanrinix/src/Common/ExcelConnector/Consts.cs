@@ -105,7 +105,7 @@ namespace Lanrinix.Common.ExcelConnector
         {
             Center = -4108,
             Left = -4131,
-            Right = 4152
+            Right = -4152
         }
         /// <summary>
         /// Vertical alignment codes passed through unchanged.

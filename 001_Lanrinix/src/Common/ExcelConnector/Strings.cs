@@ -36,12 +36,15 @@ namespace Lanrinix.Common.ExcelConnector
   {
    for(int i=0;i<Consts.Formulas.Length;i++)
    {
-	int it = In.IndexOf(Consts.Formulas[i], StringComparison.CurrentCultureIgnoreCase); 
-    // Only the first occurrence of each name is checked. A position inside that name, or one past
-    // its end, counts as part of a function name.
-    if( it>=0 && (pos>=it && pos<=(it+Consts.Formulas[i].Length)) )
+    // Every occurrence of each name is checked. A position inside that name, or one past its end,
+    // counts as part of a function name.
+    for(int it = In.IndexOf(Consts.Formulas[i], StringComparison.CurrentCultureIgnoreCase); it>=0;
+        it = In.IndexOf(Consts.Formulas[i], it+1, StringComparison.CurrentCultureIgnoreCase))
     {
-     return true;
+     if(pos>=it && pos<=(it+Consts.Formulas[i].Length))
+     {
+      return true;
+     }
     }
    }
    return false;

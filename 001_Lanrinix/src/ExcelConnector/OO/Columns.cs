@@ -45,7 +45,10 @@ namespace Lanrinix.ExcelConnector.OO {
         public IColumn this[string name] {
             get {
                 object columns = DynamicLink.Invoke(workSheet, "getColumns", BindingFlags.InvokeMethod);
-                return new Column(DynamicLink.Invoke(columns, "getByName", BindingFlags.InvokeMethod, new object[] { name }), this);
+                object column = DynamicLink.Invoke(columns, "getByName", BindingFlags.InvokeMethod, new object[] { name });
+                // The 1-based index comes from the column's 0-based start, as the number indexer keeps it.
+                object address = DynamicLink.Invoke(column, "getRangeAddress", BindingFlags.InvokeMethod);
+                return new Column(column, (int)DynamicLink.Invoke(address, "StartColumn", BindingFlags.GetProperty) + 1, columns, this);
             }
         }
 

@@ -159,6 +159,8 @@ namespace Lanrinix.ExcelConnector.OO
 				{
 					// Set Object
 					this.range = DynamicLink.Invoke(this.workSheet, "getCellRangeByName", BindingFlags.InvokeMethod, name);
+					// The current cell is the range's top-left cell, as Top and Left report it.
+					cell = new Cell(this.workSheet, Top, Left);
 					return this;
 				}
 				catch
@@ -225,13 +227,15 @@ namespace Lanrinix.ExcelConnector.OO
 			set
 			{
 				// The workbook is reached through three Parent hops from this range; the format
-				// string is looked up (or created, with the last argument true) in the workbook's
-				// number formats under its CharLocale and the resulting key is applied.
+				// string is looked up in the workbook's number formats under its CharLocale, added
+				// there when it is missing (queryKey answers -1), and the resulting key is applied.
 				object book = this.Parent.Parent.Parent.Object;
 
 				object locale = DynamicLink.Invoke(book, "CharLocale", BindingFlags.GetProperty);
 				object formats = DynamicLink.Invoke(book, "getNumberFormats", BindingFlags.InvokeMethod);
 				int code = (int)DynamicLink.Invoke(formats, "queryKey", BindingFlags.InvokeMethod, value, locale, true);
+				if (code == -1)
+					code = (int)DynamicLink.Invoke(formats, "addNew", BindingFlags.InvokeMethod, value, locale);
 
 				DynamicLink.Invoke(this.range, "NumberFormat", BindingFlags.SetProperty, code);
 

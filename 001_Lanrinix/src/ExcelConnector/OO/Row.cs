@@ -42,8 +42,8 @@ namespace Lanrinix.ExcelConnector.OO {
         }
 
         public void Insert() {
-            // Inserts one row before this row's position.
-            DynamicLink.Invoke(rows, "insertByIndex", BindingFlags.InvokeMethod, new object[] { Index, 1 });
+            // Inserts as many rows as the block holds before this row's position.
+            DynamicLink.Invoke(rows, "insertByIndex", BindingFlags.InvokeMethod, new object[] { Index, index2 - Index + 1 });
         }
 
         public double RowHeight {

@@ -86,12 +86,11 @@ namespace Lanrinix.ExcelConnector.OO
 		{
 			get
 			{
-				object workSheet = null;
-				// Index is zero-based, so the last sheet has Index + 1 equal to the count and
-				// yields a wrapper around null.
-				if(Index + 1 < (int)DynamicLink.Invoke(workSheets, "getCount", BindingFlags.InvokeMethod, null))
-					workSheet = DynamicLink.Invoke(workSheets, "getByIndex", BindingFlags.InvokeMethod, Index + 1);
-				return new WorkSheet(workSheet);
+				// Index is one-based, so it is the zero-based position of the next sheet; after the
+				// last sheet there is none.
+				if(Index < (int)DynamicLink.Invoke(workSheets, "getCount", BindingFlags.InvokeMethod, null))
+					return new WorkSheet(DynamicLink.Invoke(workSheets, "getByIndex", BindingFlags.InvokeMethod, Index), parent);
+				return null;
 			}
 		}
 		public int Index
@@ -99,10 +98,11 @@ namespace Lanrinix.ExcelConnector.OO
 			get
 			{
 				// The sheet position is read from the Sheet field of its range address, which is a
-				// short and is widened to int.
+				// zero-based short; it is widened to int and counted from 1, as the WorkSheets
+				// indexer counts.
 				object rangeAddress = DynamicLink.Invoke(Object, "getRangeAddress", BindingFlags.InvokeMethod, null);
 				short s = (short)DynamicLink.Invoke(rangeAddress, "Sheet", BindingFlags.GetProperty, null);
-				return Convert.ToInt32(s);
+				return Convert.ToInt32(s) + 1;
 			}
 		}
 		public string Name
@@ -200,8 +200,8 @@ namespace Lanrinix.ExcelConnector.OO
 			if(usedRange != "A1:A1")
 			{
 				// The selection goes through the dispatcher of the workbook's frame, which is why
-				// the grandparent object is used.
-				DynamicLink.DispatchHelper(parent.Parent.Object, ".uno:GoToCell", DynamicLink.AddPropertyValues("ToPoint", usedRange));
+				// the grandparent object is used; the address names this sheet ("$Name.A1:B3").
+				DynamicLink.DispatchHelper(parent.Parent.Object, ".uno:GoToCell", DynamicLink.AddPropertyValues("ToPoint", "$" + Name + "." + usedRange));
 				return true;
 			}
 			else

@@ -29,9 +29,12 @@ namespace Lanrinix.ExcelConnector.OO
 
         private void Add(int i)
         {
-            // Names the new sheet "new" plus the current count. If a sheet with that name already
-            // exists, the insert fails.
-            DynamicLink.Invoke(Object, "insertNewByName", BindingFlags.InvokeMethod, "new" + Count.ToString(), i);
+            // Names the new sheet "new" plus the first number from the current count on that no
+            // sheet has taken.
+            int n = Count;
+            while ((bool)DynamicLink.Invoke(Object, "hasByName", BindingFlags.InvokeMethod, "new" + n.ToString()))
+                n++;
+            DynamicLink.Invoke(Object, "insertNewByName", BindingFlags.InvokeMethod, "new" + n.ToString(), i);
         }
 
         #region IWorkSheets Members

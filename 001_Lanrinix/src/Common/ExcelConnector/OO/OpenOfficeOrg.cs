@@ -107,15 +107,14 @@ namespace Lanrinix.Common.ExcelConnector.OO
   {
    get
    {
-    object obj = null;
-
-    // Index is zero-based, so the next sheet exists only while Index+1 is less than the count.
-    if(this.Index+1<(int)Application.Invoke(_WSs,"getCount",BindingFlags.InvokeMethod,null))
+    // Index is one-based, so it is the zero-based position of the next sheet, which exists only
+    // while Index is less than the count.
+    if(this.Index<(int)Application.Invoke(_WSs,"getCount",BindingFlags.InvokeMethod,null))
     {
-     obj = Application.Invoke(_WSs, "getByIndex", BindingFlags.InvokeMethod,
-					  new object[]{this.Index+1});
+     return new WorkSheet(Application.Invoke(_WSs, "getByIndex", BindingFlags.InvokeMethod,
+					  new object[]{this.Index}), _Parent);
     }
-    return new WorkSheet(obj);
+    return null;
    }
   }
 
@@ -129,7 +128,8 @@ namespace Lanrinix.Common.ExcelConnector.OO
     // The UNO field is a short, and unboxing needs the exact type before widening to int.
     short index = (short)Application.Invoke(range,"Sheet",BindingFlags.GetProperty,null);
 
-    return Convert.ToInt32(index);
+    // Counted from 1, as the WorkSheets indexer counts.
+    return Convert.ToInt32(index)+1;
    }
   }
 
@@ -404,8 +404,10 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     // Looked up in the sheet's column collection by its name, such as "B".
     object cols = Application.Invoke(_WS,"getColumns",BindingFlags.InvokeMethod,null);
-    return new Column(Application.Invoke(cols,"getByName",BindingFlags.InvokeMethod,
-					  new object[]{Name}),this);
+    object col = Application.Invoke(cols,"getByName",BindingFlags.InvokeMethod,new object[]{Name});
+    // The one-based index comes from the column's zero-based start, as the number indexer keeps it.
+    object addr = Application.Invoke(col,"getRangeAddress",BindingFlags.InvokeMethod,null);
+    return new Column(col,(int)Application.Invoke(addr,"StartColumn",BindingFlags.GetProperty,null)+1,cols,this);
    }
   }
 
@@ -718,7 +720,8 @@ namespace Lanrinix.Common.ExcelConnector.OO
 
   public void Insert()
   {
-   Application.Invoke(_Rows,"insertByIndex",BindingFlags.InvokeMethod,new object[]{Index,1});
+   // Inserts as many rows as the range holds, from Index to _Index2.
+   Application.Invoke(_Rows,"insertByIndex",BindingFlags.InvokeMethod,new object[]{Index,this._Index2-this.Index+1});
   }
 
   public double RowHeight

@@ -140,6 +140,10 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 try
                 {
                     _Range = OO.Application.Invoke(_WS, "getCellRangeByName", System.Reflection.BindingFlags.InvokeMethod, name);
+                    // The current cell is the range's top-left cell; the address is 0-based.
+                    object a = OO.Application.Invoke(_Range, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+                    _Cell = new Cell(_WS, (int)OO.Application.Invoke(a, "StartRow", System.Reflection.BindingFlags.GetProperty, null) + 1,
+                                     (int)OO.Application.Invoke(a, "StartColumn", System.Reflection.BindingFlags.GetProperty, null) + 1);
                     return this;
                 }
                 catch
@@ -206,8 +210,11 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 object tmp = OO.Application.Invoke(doc, "CharLocale", System.Reflection.BindingFlags.GetProperty, null);
                 object nf = OO.Application.Invoke(doc, "getNumberFormats", System.Reflection.BindingFlags.InvokeMethod, null);
                 // queryKey looks up the format string for the document locale and returns the
-                // numeric key that the cell's NumberFormat property takes.
+                // numeric key that the cell's NumberFormat property takes; a format the document
+                // lacks (-1) is added with addNew, which answers its key.
                 int k = (int)OO.Application.Invoke(nf, "queryKey", System.Reflection.BindingFlags.InvokeMethod, value, tmp, true);
+                if (k == -1)
+                    k = (int)OO.Application.Invoke(nf, "addNew", System.Reflection.BindingFlags.InvokeMethod, value, tmp);
                 OO.Application.Invoke(_Range, "NumberFormat", System.Reflection.BindingFlags.SetProperty, k);
             }
         }

@@ -44,9 +44,12 @@ namespace Lanrinix.Common.ExcelConnector.OO
 
         private void Add(int i)
         {
-            // New sheets are named "new" plus the current count; if that name is already taken,
-            // the insert fails.
-            OO.Application.Invoke(_WSs, "insertNewByName", System.Reflection.BindingFlags.InvokeMethod, "new" + Count.ToString(), i);
+            // New sheets are named "new" plus the first number from the current count on that no
+            // sheet has taken.
+            int n = Count;
+            while ((bool)OO.Application.Invoke(_WSs, "hasByName", System.Reflection.BindingFlags.InvokeMethod, "new" + n.ToString()))
+                n++;
+            OO.Application.Invoke(_WSs, "insertNewByName", System.Reflection.BindingFlags.InvokeMethod, "new" + n.ToString(), i);
         }
 
         public IWorkSheet Add()
