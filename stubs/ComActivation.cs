@@ -5,6 +5,10 @@
  *   an unknown one gives null, or a COMException where throwOnError is true, as COM does.
  * - Marshal.GetActiveObject: the running stand-in of that ProgID, or a COMException when none runs.
  * - Marshal.ReleaseComObject: for a stand-in it answers 0, as COM does for a last reference.
+ *   At process exit Mono finalizes every object left, the detours that hold these patches among
+ *   them, in no set order, and a detour undoes its patch when it is finalized; a finalizer's
+ *   release of a stand-in after that would throw. So Install() also runs the pending finalizers on
+ *   ProcessExit, while the patches still hold, and then keeps the detours from being finalized.
  * - Type.InvokeMember on a stand-in (a ComObject): the late-bound call goes through Dispatch, as
  *   IDispatch does on a real COM object, where a property may take arguments and a property and a
  *   method of one name are both reached with GetProperty or InvokeMethod.
@@ -12,6 +16,7 @@
  * installed; Register puts it back.
  */
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -53,8 +58,25 @@ namespace Stubs
                 var invoke = typeof(int).GetType().GetMethod("InvokeMember", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null,
                     new[] { typeof(string), typeof(BindingFlags), typeof(Binder), typeof(object), typeof(object[]), typeof(ParameterModifier[]), typeof(CultureInfo), typeof(string[]) }, null);
                 harmony.Patch(invoke, prefix: new HarmonyMethod(self.GetMethod(nameof(InvokeMember), BindingFlags.NonPublic | BindingFlags.Static)));
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+                {
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
+                    foreach (var detour in ((IDictionary)AccessTools.Field(AccessTools.TypeByName("HarmonyLib.PatchTools"), "detours").GetValue(null)).Values)
+                        KeepFromFinalizing(detour, 2);
+                };
                 installed = true;
             }
+        }
+
+        /// <summary>Keeps an object, and what its fields hold down to the given depth, from being finalized.</summary>
+        private static void KeepFromFinalizing(object o, int depth)
+        {
+            if (o == null || depth < 0) return;
+            GC.SuppressFinalize(o);
+            for (var type = o.GetType(); type != null; type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!field.FieldType.IsValueType) KeepFromFinalizing(field.GetValue(o), depth - 1);
         }
 
         public static void Unregister(string progId)

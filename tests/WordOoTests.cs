@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using Lanrinix.Utils;
 using Lanrinix.WordConnector.Interfaces;
 using Lanrinix.WordConnector.OO;
@@ -61,6 +62,12 @@ namespace Lanrinix.Tests
             ComActivation.Unregister("com.sun.star.ServiceManager");
             try { Assert.ThrowsAny<Exception>(() => new Application()); }
             finally { ComActivation.Register("com.sun.star.ServiceManager"); cached.SetValue(null, manager); }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            // The test host swallows a finalizer's exception, so the failed start's Dispose, which
+            // its finalizer runs, is called here on an Application in the state the failed
+            // constructor leaves it: no desktop.
+            ((Application)FormatterServices.GetUninitializedObject(typeof(Application))).Dispose();
 
             var value = (PropertyValue)DynamicLink.AddPropertyValues("Hidden", true);
             Assert.Equal("Hidden", value.Name);

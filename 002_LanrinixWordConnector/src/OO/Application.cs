@@ -1,8 +1,8 @@
 /*
  * Starts a Writer desktop through the UNO service manager and exposes its document list.
  * Visibility is kept in a local field and pushed to the documents through Documents.SetVisible
- * each time it is set. Dispose releases the COM desktop and then forces garbage collection, and
- * the finalizer runs the same Dispose.
+ * each time it is set. Dispose releases the COM desktop, when there is one, and then forces garbage
+ * collection, and the finalizer runs the same Dispose.
  */
 namespace Lanrinix.WordConnector.OO
 {
@@ -86,7 +86,12 @@ namespace Lanrinix.WordConnector.OO
         #region Implementation of IDispose
         public void Dispose()
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(application);
+            // A start that failed leaves no desktop to release.
+            if (application != null)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(application);
+                application = null;
+            }
             // Passing true makes GetTotalMemory wait for a full collection before it returns, and
             // a generation-0 collection follows.
             System.GC.GetTotalMemory(true);
