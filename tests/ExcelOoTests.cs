@@ -310,6 +310,13 @@ namespace Lanrinix.Tests
             sheet.Rows["2:4"].Delete();
             sheet.Rows[3].ClearContents();
             Assert.Equal("", sheet.Cells[3, 1].Value);
+            sheet.Cells[5, 1].Value = 5.0;
+            sheet.Cells[6, 1].Value = 6.0;
+            sheet.Cells[7, 1].Value = 7.0;
+            sheet.Rows["5:6"].ClearContents();
+            Assert.Equal("", sheet.Cells[5, 1].Value);
+            Assert.Equal("", sheet.Cells[6, 1].Value);
+            Assert.Equal(7.0, sheet.Cells[7, 1].Value);
             sheet.Range["A1:A2"].Rows.Group();
             Assert.Equal(1, Raw.RowLevels[1]);
             sheet.Rows[5].AutoFit();

@@ -83,10 +83,11 @@ namespace Lanrinix.ExcelConnector.OO {
         }
 
         public void ClearContents() {
-            // Clears only the first 256 columns, one cell at a time; Range takes 1-based row and
-            // column.
-            for (int i = 1; i <= 256; i++)
-                Parent.ParentWorkSheet.Range[Index + 1, i].Value = "";
+            // Clears only the first 256 columns of each row of the block, one cell at a time; Range
+            // takes 1-based row and column.
+            for (int r = Index; r <= index2; r++)
+                for (int i = 1; i <= 256; i++)
+                    Parent.ParentWorkSheet.Range[r + 1, i].Value = "";
         }
 
         public string NumberFormat {
