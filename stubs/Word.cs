@@ -24,6 +24,8 @@ namespace Stubs.Word
     public class Application : ComObject
     {
         public const string ProgId = "Word.Application";
+        /// <summary>Word's error for an index or name that no member of a collection has.</summary>
+        internal const string NoSuchMember = "The requested member of the collection does not exist.";
 
         public Application()
         {
@@ -64,7 +66,7 @@ namespace Stubs.Word
         {
             var found = index is string ? Items.FirstOrDefault(d => d.Name == (string)index || d.FullName == (string)index)
                 : Items.ElementAtOrDefault(Convert.ToInt32(index) - 1);
-            return found ?? throw new COMException("The requested member of the collection does not exist.");
+            return found ?? throw new COMException(Application.NoSuchMember);
         }
 
         public Document Add() { return Add(null); }
@@ -315,7 +317,7 @@ namespace Stubs.Word
         private IEnumerable<Table> Tables()
         {
             var tables = Doc.TableList.Where(t => t.End > Start && t.Start <= End).ToList();
-            return tables.Count > 0 ? tables : throw new COMException("The requested member of the collection does not exist.");
+            return tables.Count > 0 ? tables : throw new COMException(Application.NoSuchMember);
         }
 
         public void Delete() { Text = ""; }
@@ -462,7 +464,7 @@ namespace Stubs.Word
         internal Parts(Func<List<Range>> items, Document document = null) { this.items = items; this.document = document; }
 
         public int Count { get { return items().Count; } }
-        public Range Item(int index) { return items().ElementAtOrDefault(index - 1) ?? throw new COMException("The requested member of the collection does not exist."); }
+        public Range Item(int index) { return items().ElementAtOrDefault(index - 1) ?? throw new COMException(Application.NoSuchMember); }
 
         /// <summary>For paragraphs: a new empty paragraph at the end of the document.</summary>
         public Paragraph Add()
@@ -534,7 +536,7 @@ namespace Stubs.Word
         private readonly List<Table> items;
         internal Tables(List<Table> items) { this.items = items; }
         public int Count { get { return items.Count; } }
-        public Table Item(int index) { return items.ElementAtOrDefault(index - 1) ?? throw new COMException("The requested member of the collection does not exist."); }
+        public Table Item(int index) { return items.ElementAtOrDefault(index - 1) ?? throw new COMException(Application.NoSuchMember); }
     }
 
     public class Cell : ComObject
@@ -551,7 +553,7 @@ namespace Stubs.Word
         private readonly List<Cell> items;
         internal Cells(List<Cell> items) { this.items = items; }
         public int Count { get { return items.Count; } }
-        public Cell Item(int index) { return items.ElementAtOrDefault(index - 1) ?? throw new COMException("The requested member of the collection does not exist."); }
+        public Cell Item(int index) { return items.ElementAtOrDefault(index - 1) ?? throw new COMException(Application.NoSuchMember); }
     }
 
     public class Rows : ComObject
@@ -573,7 +575,7 @@ namespace Stubs.Word
         internal Columns(Table table) { this.table = table; }
         public Column Item(int index)
         {
-            if (index < 1 || index > table.ColumnCount) throw new COMException("The requested member of the collection does not exist.");
+            if (index < 1 || index > table.ColumnCount) throw new COMException(Application.NoSuchMember);
             return new Column(table.Cells().Where(c => c.ColumnIndex == index).ToList());
         }
     }
@@ -609,7 +611,7 @@ namespace Stubs.Word
         public Bookmark Item(object index)
         {
             var found = index is string ? Items.FirstOrDefault(b => string.Equals(b.Name, (string)index, StringComparison.OrdinalIgnoreCase)) : Items.ElementAtOrDefault(Convert.ToInt32(index) - 1);
-            return found ?? throw new COMException("The requested member of the collection does not exist.");
+            return found ?? throw new COMException(Application.NoSuchMember);
         }
 
         public bool Exists(string name) { return Items.Any(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase)); }
@@ -699,7 +701,7 @@ namespace Stubs.Word
 
         public Section Item(int index)
         {
-            if (index < 1 || index > Count) throw new COMException("The requested member of the collection does not exist.");
+            if (index < 1 || index > Count) throw new COMException(Application.NoSuchMember);
             return new Section(document, index);
         }
     }
@@ -726,7 +728,7 @@ namespace Stubs.Word
 
         public Header Item(int index)
         {
-            if (index < 1 || index > 3) throw new COMException("The requested member of the collection does not exist.");
+            if (index < 1 || index > 3) throw new COMException(Application.NoSuchMember);
             return new Header(document.Header(section, index));
         }
     }
