@@ -932,7 +932,7 @@ namespace Stubs.Excel
             return new Dictionary<string, object>
             {
                 { "Name", "Arial" }, { "Size", 10.0 }, { "Bold", false }, { "Italic", false },
-                { "Underline", false }, { "Superscript", false }, { "Subscript", false }, { "ColorIndex", -4105 }
+                { "Underline", -4142 }, { "Superscript", false }, { "Subscript", false }, { "ColorIndex", -4105 }
             };
         }
 
@@ -959,7 +959,7 @@ namespace Stubs.Excel
         public object Size { get { return Get("Size"); } set { Set("Size", Convert.ToDouble(value)); } }
         public object Bold { get { return Get("Bold"); } set { Set("Bold", Convert.ToBoolean(value)); } }
         public object Italic { get { return Get("Italic"); } set { Set("Italic", Convert.ToBoolean(value)); } }
-        public object Underline { get { return Get("Underline"); } set { Set("Underline", value is bool ? value : (object)(Convert.ToInt32(value) != -4142)); } }
+        public object Underline { get { return Get("Underline"); } set { Set("Underline", value is bool ? ((bool)value ? 2 : -4142) : Convert.ToInt32(value)); } }
         public object Superscript { get { return Get("Superscript"); } set { Set("Superscript", Convert.ToBoolean(value)); } }
         public object Subscript { get { return Get("Subscript"); } set { Set("Subscript", Convert.ToBoolean(value)); } }
         public object ColorIndex { get { return Get("ColorIndex"); } set { Set("ColorIndex", Convert.ToInt32(value)); } }
@@ -1212,15 +1212,32 @@ namespace Stubs.Excel
 
         public VBComponent Add(object type)
         {
-            var module = new VBComponent { Name = "Module" + (Items.Count + 1) };
+            int n = 1;
+            while (Items.Any(m => m.Name == "Module" + n)) n++;
+            var module = new VBComponent(this) { Name = "Module" + n };
             Items.Add(module);
             return module;
         }
+
+        public void Remove(object component) { Items.Remove((VBComponent)component); }
     }
 
     public class VBComponent : ComObject
     {
-        public string Name { get; set; }
+        private readonly VBComponents components;
+        private string name;
+        internal VBComponent(VBComponents components) { this.components = components; }
+
+        public string Name
+        {
+            get { return name; }
+            set
+            {
+                if (components.Items.Any(m => m != this && string.Equals(m.Name, value, StringComparison.OrdinalIgnoreCase)))
+                    throw new COMException("Name conflicts with existing module, project, or object library");
+                name = value;
+            }
+        }
         public CodeModule CodeModule { get; } = new CodeModule();
     }
 

@@ -190,8 +190,9 @@ namespace Lanrinix.Tests
             cell.Interior.Pattern = 1;
             Assert.Equal(6, raw.Interior.ColorIndex);
 
-            cell.Borders[Excel.Borders_.EdgeBottom].LineStyle = 1;
-            cell.Borders[Excel.Borders_.EdgeBottom].Weight = -4138;
+            var borders = cell.Borders;
+            borders[Excel.Borders_.EdgeBottom].LineStyle = 1;
+            borders[Excel.Borders_.EdgeBottom].Weight = -4138;
             Assert.Equal(1, raw.Borders[Excel.Borders_.EdgeBottom].LineStyle);
             Assert.Equal(-4142, raw.Borders[Excel.Borders_.EdgeTop].LineStyle);
             var around = sheet.Range["B2:C3"];

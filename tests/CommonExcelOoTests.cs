@@ -143,6 +143,8 @@ namespace Lanrinix.Tests
             Assert.Equal("=ROUND(A1;0)+ROUND(A2;0)", Raw.Find(2, 1).Formula);
             sheet.Range["B3:C4"].Cells[2, 2].RoundValue(1.5, 0);
             Assert.Equal("=ROUND(1.5;0)", Raw.Find(3, 2).Formula);
+            sheet.Cells[1, 2].FormulaR1C1 = "=IF(TRUE;R100000C1;0)+ROW()";
+            Assert.Equal("=IF(TRUE;A100000;0)+ROW()", Raw.Find(0, 1).Formula);
         }
 
         [Fact]

@@ -154,8 +154,9 @@ namespace Lanrinix.Tests
             range.Interior.ColorIndex = 6;
             range.Interior.Pattern = 1;
             range.Borders[7].LineStyle = 1;
-            range.Borders[8].Weight = 4;
-            range.Borders[9].ColorIndex = 3;
+            var borders = range.Borders;
+            borders[8].Weight = 4;
+            borders[9].ColorIndex = 3;
             sheet.Range["D4:E5"].BorderAround(1);
 
             Assert.True(range.WrapText);

@@ -14,9 +14,8 @@ namespace Lanrinix.ExcelConnector
         /// </summary>
         static int MakeNum(string str, int curPos)
         {
-            // The buffer holds five characters, so a number longer than that does not fit in
-            // CopyTo.
-            char[] mass = new char[5];
+            // The buffer is as long as the part, so a number of any length fits.
+            char[] mass = new char[str.Length];
             if (str.Length == 1)
                 return curPos;
             if (str[1] != '[')
@@ -87,7 +86,9 @@ namespace Lanrinix.ExcelConnector
             while (i < R1C1.Length)
             {
                 // Если текущий символ не R - добавить его к формуле (это может быть функция)
-                if (R[i] != 'R' || Strings.IsFormula(R, i))
+                // An 'R' followed by anything but 'C', '[' or a digit is part of a word, such as TRUE.
+                if (R[i] != 'R' || Strings.IsFormula(R, i) || i + 1 == R1C1.Length
+                    || (R[i + 1] != 'C' && R[i + 1] != '[' && !char.IsDigit(R[i + 1])))
                 {
                     sb.Append(R[i]);
                     i++;
@@ -102,8 +103,13 @@ namespace Lanrinix.ExcelConnector
                 {
                     curC.Append(R[i]);
                 }
-                // Here R[i] is the 'C'; if no 'C' follows, i equals the length and this indexing
-                // throws.
+                // With no 'C' after it the 'R' starts no reference, and the rest stays as it is.
+                if (i == R1C1.Length)
+                {
+                    sb.Append(curC);
+                    break;
+                }
+                // Here R[i] is the 'C'.
                 curR.Append(R[i]);
                 i++;
                 // Collects digits, brackets and minus signs after 'C', and stops just past a ']'

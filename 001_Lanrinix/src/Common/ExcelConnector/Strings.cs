@@ -13,7 +13,7 @@ namespace Lanrinix.Common.ExcelConnector
   /// <param name="curPos">текущая позиция</param>
   static int MakeNum(string Str,int curPos)
   {
-   char[] buf = new char[5];
+   char[] buf = new char[Str.Length];
    // A bare "R" or "C" means the current position. "R15" is absolute and gives 15. "R[2]" is
    // relative and adds 2 to curPos.
    if(Str.Length==1) return curPos;
@@ -73,8 +73,10 @@ namespace Lanrinix.Common.ExcelConnector
    int i=0;
    while(i<R1C1.Length)
    {
-    // An 'R' starts a reference only when it is not part of a known function name.
-    if(in_[i]!='R' || IsFormula(in_,i))
+    // An 'R' starts a reference only when it is not part of a known function name and a C, a '['
+    // or a digit follows it; else it is part of a word, such as TRUE.
+    if(in_[i]!='R' || IsFormula(in_,i) || i+1==R1C1.Length
+       || (in_[i+1]!='C' && in_[i+1]!='[' && !char.IsDigit(in_[i+1])))
     {
      res.Append(in_[i]);
      i++;
@@ -87,6 +89,12 @@ namespace Lanrinix.Common.ExcelConnector
      for(;i<R1C1.Length && in_[i]!='C';i++)
      {
       row.Append(in_[i]);
+     }
+     // With no C after it the R starts no reference, and the rest stays as it is.
+     if(i==R1C1.Length)
+     {
+      res.Append(row);
+      break;
      }
      col.Append(in_[i]);
      i++;

@@ -22,9 +22,9 @@ namespace Lanrinix.ExcelConnector.MSO {
             set { DynamicLink.Invoke(Object, "Italic", BindingFlags.SetProperty, new object[] { value }); }
         }
         public bool Underline {
-            // Underline is treated as a bool here, while Excel can hold a numeric style; a numeric
-            // value fails the cast.
-            get { return (bool)DynamicLink.Invoke(Object, "Underline", BindingFlags.GetProperty); }
+            // Excel answers an underline style constant; any style but xlUnderlineStyleNone
+            // (-4142) reads as underlined.
+            get { return System.Convert.ToInt32(DynamicLink.Invoke(Object, "Underline", BindingFlags.GetProperty)) != -4142; }
             set { DynamicLink.Invoke(Object, "Underline", BindingFlags.SetProperty, new object[] { value }); }
         }
         public string Name {

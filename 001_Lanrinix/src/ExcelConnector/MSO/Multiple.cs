@@ -55,10 +55,8 @@ namespace Lanrinix.ExcelConnector.MSO
 		{
 			get
 			{
-				// This replaces the wrapped object with the single border and returns the same
-				// instance, so a second indexing runs on the border and not on the collection.
-				Object = DynamicLink.Invoke(Object, "Item", BindingFlags.GetProperty, index);
-				return this;
+				// The single border gets its own wrapper, so this one keeps the collection.
+				return new Borders(DynamicLink.Invoke(Object, "Item", BindingFlags.GetProperty, index));
 			}
 		}
 

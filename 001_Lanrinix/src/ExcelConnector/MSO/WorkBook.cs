@@ -59,8 +59,8 @@ namespace Lanrinix.ExcelConnector.MSO
 		
 		/// <summary>
 		/// Adds a VBA module named TestModule built from Script, then runs the macro "Test" with up
-		/// to 30 arguments. Script must define Test. Calling this twice on one workbook adds a
-		/// second module with the same name.
+		/// to 30 arguments. Script must define Test. The module is removed again once the macro has
+		/// run or failed, so the workbook can run another script.
 		/// </summary>
 		public void RunMacro(string Script, params Object[] par)
 		{
@@ -89,7 +89,14 @@ namespace Lanrinix.ExcelConnector.MSO
 
 			// Requires the parent to be the MSO Application; any other IApplication gives null
 			// here.
-			DynamicLink.Invoke((parent as Application).Object, "Run", BindingFlags.InvokeMethod, prs);
+			try
+			{
+				DynamicLink.Invoke((parent as Application).Object, "Run", BindingFlags.InvokeMethod, prs);
+			}
+			finally
+			{
+				DynamicLink.Invoke(VBComp, "Remove", BindingFlags.InvokeMethod, oModule);
+			}
 		} 
 
 		#endregion

@@ -134,8 +134,8 @@ namespace Lanrinix.ExcelConnector.OO
 					// 0-based (column, row); subtracting 1 and adding the shift maps e.g. row 1,
 					// col 1 with shifts 2,3 to column 3, row 2.
 					this.range = DynamicLink.Invoke(this.workSheet, "getCellByPosition", BindingFlags.InvokeMethod,(col - 1 + this.colShift), (row - 1 + this.rowShift)); 
-					// Cell keeps the 1-based, shifted position, so later reads of
-					// cell.Row/cell.Col stay in facade coordinates.
+					// Cell takes the 1-based, shifted position and keeps it 0-based, as the
+					// two-cell indexer and Cells read it.
 					cell = new Cell(this.workSheet, row + this.rowShift, col + this.colShift);
 					return this;
 				}
@@ -187,8 +187,8 @@ namespace Lanrinix.ExcelConnector.OO
 		{
 			get 
 			{
-				// The range takes its start cell from cell1; the positions passed on are those
-				// cell values as stored, not converted by minus 1 like the int indexer.
+				// The range takes its start cell from cell1; the cells keep 0-based positions, as
+				// getCellRangeByPosition takes them.
 				this.cell = (cell1 as Range).cell;
 				this.range = DynamicLink.Invoke(this.workSheet, "getCellRangeByPosition", BindingFlags.InvokeMethod, 
 					(cell1 as Range).cell.Col

@@ -180,8 +180,9 @@ namespace Lanrinix.Common.ExcelConnector.MSO
             if (this.Object != null)
             {
                 // Releases this wrapper's reference only. Excel keeps running unless Quit was
-                // called.
+                // called. Cleared so that the finalizer's Dispose does not release it again.
                 Marshal.ReleaseComObject(this.Object);
+                this.Object = null;
             }
             // Passing true makes GetTotalMemory force a collection before returning.
             GC.GetTotalMemory(true);

@@ -68,12 +68,12 @@ namespace Lanrinix.Common.ExcelConnector.MSO
 
 
         /// <summary>
-        /// The cast to bool throws if Excel returns an underline style constant instead of a
-        /// boolean.
+        /// Excel answers an underline style constant; any style but xlUnderlineStyleNone (-4142)
+        /// reads as underlined.
         /// </summary>
         public bool Underline
         {
-            get { return (bool) Application.Invoke(Object, "Underline", BindingFlags.GetProperty, null); }
+            get { return System.Convert.ToInt32(Application.Invoke(Object, "Underline", BindingFlags.GetProperty, null)) != -4142; }
             set
             {
                 Application.Invoke(Object, "Underline", BindingFlags.SetProperty, new object[]

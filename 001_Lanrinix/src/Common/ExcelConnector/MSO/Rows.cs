@@ -53,11 +53,11 @@ namespace Lanrinix.Common.ExcelConnector.MSO
 
 
         /// <summary>
-        /// The wrapper itself is passed as the destination, not its underlying Excel object.
+        /// Excel takes the destination's rows range, not the wrapper.
         /// </summary>
         public void Copy(IRows Rows)
         {
-            Application.Invoke(_Rows, "Copy", BindingFlags.InvokeMethod, new object[] {Rows});
+            Application.Invoke(_Rows, "Copy", BindingFlags.InvokeMethod, new object[] {(Rows as Lanrinix.Common.ExcelConnector.MSO.Rows)._Rows});
         }
 
         public void AutoFit()

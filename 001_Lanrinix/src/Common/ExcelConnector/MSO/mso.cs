@@ -147,10 +147,8 @@ namespace Lanrinix.Common.ExcelConnector.MSO
   {
    get
    {
-    // Replaces Object with the item and returns this instance. Chained indexers therefore index
-    // into the item, and this wrapper no longer refers to the collection.
-    Object = Application.Invoke(Object, "Item", BindingFlags.GetProperty, new object[]{index});
-    return this;
+    // The item gets its own wrapper, so this one keeps referring to the collection.
+    return new Borders(Application.Invoke(Object, "Item", BindingFlags.GetProperty, new object[]{index}));
    }
   }
 

@@ -125,8 +125,8 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 // Excel-style 1-based indexes become 0-based UNO positions with the column first;
                 // row 2, col 3 with no shift gives getCellByPosition(2, 1).
                 _Range = OO.Application.Invoke(_WS, "getCellByPosition", System.Reflection.BindingFlags.InvokeMethod, col - 1 + _ColShift, row - 1 + +_RowShift);
-                // _Cell keeps the 1-based shifted position, which the two-cell indexer later
-                // passes to getCellByPosition without converting it to 0-based.
+                // Cell takes the 1-based shifted position and keeps it 0-based, as the two-cell
+                // indexer and Cells read it.
                 _Cell = new Cell(_WS, row + _RowShift, col + _ColShift);
                 return this;
             }
