@@ -45,7 +45,7 @@ namespace Lanrinix.WordConnector.MSO
 						null, innerObject, null);}
 			set
 			{	innerObject.GetType().InvokeMember("Empty", 
-						System.Reflection.BindingFlags.GetProperty, 
+						System.Reflection.BindingFlags.SetProperty, 
 						null, innerObject, new object[]{value});}
 		}
 	}

@@ -39,7 +39,8 @@ namespace Lanrinix.ExcelConnector.MSO {
             DynamicLink.Invoke(Object, "Copy", BindingFlags.InvokeMethod, new object[] { before, (workSheet as WorkSheet).Object });
         }
         public IWorkSheet Next {
-            get { WorkSheet worksheet = new WorkSheet(DynamicLink.Invoke(Object, "Next", BindingFlags.GetProperty), workBook); return worksheet; }
+            // On the last sheet Excel returns nothing, and so does this.
+            get { object next = DynamicLink.Invoke(Object, "Next", BindingFlags.GetProperty); return next == null ? null : new WorkSheet(next, workBook); }
         }
         public string Name {
             get { return (string)DynamicLink.Invoke(Object, "Name", BindingFlags.GetProperty); }
@@ -85,18 +86,20 @@ namespace Lanrinix.ExcelConnector.MSO {
             // returned.
             if (printRange != "$A$1") {
                 // GetTempFileName creates an empty file; ".htm" is appended for the publish
-                // target, so both files are deleted afterwards.
+                // target, so both files are deleted afterwards, also when a step fails.
                 string fileNameTemp = Path.GetTempFileName();
                 string file = fileNameTemp + ".htm";
-                object csp = DynamicLink.Invoke(workBook.Object, "PublishObjects", BindingFlags.GetProperty);
-                // Publishes the used range under this sheet's name as HTML to the temp file.
-                object dp = DynamicLink.Invoke(csp, "Add", BindingFlags.InvokeMethod, new object[] { xlSourceRange, file, Name, printRange, 0 });
-                DynamicLink.Invoke(dp, "Publish", BindingFlags.InvokeMethod, new object[] { true });
-                // Doc must support InsertFile; the HTML is inserted before the files are removed.
-                DynamicLink.Invoke(Doc, "InsertFile", BindingFlags.InvokeMethod, new object[] { file });
-
-                File.Delete(file);
-                File.Delete(fileNameTemp);
+                try {
+                    object csp = DynamicLink.Invoke(workBook.Object, "PublishObjects", BindingFlags.GetProperty);
+                    // Publishes the used range under this sheet's name as HTML to the temp file.
+                    object dp = DynamicLink.Invoke(csp, "Add", BindingFlags.InvokeMethod, new object[] { xlSourceRange, file, Name, printRange, 0 });
+                    DynamicLink.Invoke(dp, "Publish", BindingFlags.InvokeMethod, new object[] { true });
+                    // Doc must support InsertFile; the HTML is inserted before the files are removed.
+                    DynamicLink.Invoke(Doc, "InsertFile", BindingFlags.InvokeMethod, new object[] { file });
+                } finally {
+                    File.Delete(file);
+                    File.Delete(fileNameTemp);
+                }
                 return true;
             } else
                 return false;

@@ -114,9 +114,7 @@ namespace Lanrinix.ExcelConnector.OO
                         return true;
                     return false;
                 }
-                // Reports "Italic" rather than "Underline" here, which only matters once
-                // NotImplement does something.
-                Application.NotImplement("Italic");
+                Application.NotImplement("Underline");
                 return false;
             }
             set

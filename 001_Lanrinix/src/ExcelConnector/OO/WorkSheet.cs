@@ -228,8 +228,8 @@ namespace Lanrinix.ExcelConnector.OO
 				);
 				
 				DynamicLink.Invoke(Doc, "InsertFile", BindingFlags.InvokeMethod, htmlFileName);
-				// Only the empty temp file is deleted; the ".htm" file inserted into Doc stays on
-				// disk.
+				// Both temp files are deleted once the HTML is in Doc.
+				File.Delete(htmlFileName);
 				File.Delete(tempFileName);
 				return true;
 			}

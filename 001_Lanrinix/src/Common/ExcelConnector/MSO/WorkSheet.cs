@@ -38,9 +38,10 @@ namespace Lanrinix.Common.ExcelConnector.MSO {
 
 		public IWorkSheet Next {
 			get {
-				// On the last sheet Excel returns nothing, and the wrapper is still built around
-				// that result.
+				// On the last sheet Excel returns nothing, and so does this.
 				Object next = Application.Invoke(Object, "Next", System.Reflection.BindingFlags.GetProperty, null);
+				if (next == null)
+					return null;
 				WorkSheet result = new WorkSheet(next);
 				return result;
 			}
