@@ -34,7 +34,6 @@ namespace Lanrinix.WordConnector.MSO
 			if (connectToExisting)
 			{
 				string application = "Word.Application";
-				Type appType = Type.GetTypeFromProgID(application);
 				// GetActiveObject throws a COMException if no Word instance is registered as
 				// running.
 				this.application = Marshal.GetActiveObject(application);
@@ -56,10 +55,9 @@ namespace Lanrinix.WordConnector.MSO
 		public bool Visible { 
 			get 
 			{ 
-				bool visible = (bool)application.GetType().InvokeMember("Visible",
+				return (bool)application.GetType().InvokeMember("Visible",
 					System.Reflection.BindingFlags.GetProperty,
 					null, application, null);
-				return visible;
 			}
 			set 
 			{ 

@@ -24,11 +24,7 @@ namespace Lanrinix.WordConnector.MSO
 
         public bool ShowHidden
         {
-            get 
-            {
-                object obj = DynamicLink.InvokeGetProperty(list, "ShowHidden");
-                return (bool)obj;
-            }
+            get { return (bool)DynamicLink.InvokeGetProperty(list, "ShowHidden"); }
             set { DynamicLink.InvokeSetProperty(this.list, "ShowHidden", value); }
         }
 		public Interfaces.IBookmark Add(string name, Interfaces.IRange range)

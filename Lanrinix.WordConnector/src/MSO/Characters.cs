@@ -12,7 +12,7 @@ namespace Lanrinix.WordConnector.MSO
 	/// </summary>
 	internal class Characters : AbstractObjectClass, Interfaces.ICharacters
 	{
-		public Characters(object сharacters) : base (сharacters) {}
+		public Characters(object characters) : base (characters) {}
 
 		public Interfaces.IFont Font
 		{

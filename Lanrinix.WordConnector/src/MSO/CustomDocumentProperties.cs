@@ -17,7 +17,7 @@ namespace Lanrinix.WordConnector.MSO
 
 
 
-        private class PropertyEnumenator : IEnumerator<DocumentProperty>
+        private class PropertyEnumerator : IEnumerator<DocumentProperty>
         {
             private CustomDocumentProperties wordDocumentProperties;
             /// <summary>
@@ -28,7 +28,7 @@ namespace Lanrinix.WordConnector.MSO
 
             #region IEnumerator<DocumentProperty> Members
 
-            public PropertyEnumenator(CustomDocumentProperties wordDocumentProperties)
+            public PropertyEnumerator(CustomDocumentProperties wordDocumentProperties)
             {
                 this.wordDocumentProperties = wordDocumentProperties;
             }
@@ -71,7 +71,7 @@ namespace Lanrinix.WordConnector.MSO
         public IEnumerator<DocumentProperty> GetEnumerator()
         {
             // Each call creates an independent enumerator positioned before the first property.
-            return new PropertyEnumenator(this);
+            return new PropertyEnumerator(this);
         }
 
         #endregion
@@ -79,7 +79,7 @@ namespace Lanrinix.WordConnector.MSO
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return new PropertyEnumenator(this);
+            return new PropertyEnumerator(this);
         }
 
         #endregion

@@ -132,14 +132,14 @@ namespace Lanrinix.WordConnector.MSO
             object _ActiveWindow = Utils.DynamicLink.InvokeGetProperty(innerObject, "ActiveWindow");
             object _View = Utils.DynamicLink.InvokeGetProperty(_ActiveWindow, "View");
             Utils.DynamicLink.InvokeSetProperty(_View, "Type", Consts.WdViewType.wdMasterView);
-            object _SubDcuments = Utils.DynamicLink.InvokeGetProperty(innerObject, "Subdocuments");
-            object _Subdocument = Utils.DynamicLink.InvokeMethod(_SubDcuments, "AddFromFile", new object[] { path });
-            Utils.DynamicLink.InvokeSetProperty(_SubDcuments, "Expanded", true);
+            object _SubDocuments = Utils.DynamicLink.InvokeGetProperty(innerObject, "Subdocuments");
+            object _Subdocument = Utils.DynamicLink.InvokeMethod(_SubDocuments, "AddFromFile", new object[] { path });
+            Utils.DynamicLink.InvokeSetProperty(_SubDocuments, "Expanded", true);
 
             // The range is read before the subdocuments are deleted, while the subdocument that
             // was just added still exists.
             object _range = Utils.DynamicLink.InvokeGetProperty(_Subdocument, "Range");
-            Utils.DynamicLink.InvokeMethod(_SubDcuments, "Delete", null);
+            Utils.DynamicLink.InvokeMethod(_SubDocuments, "Delete", null);
             // The view is set to print view afterwards, whatever it was before the call.
             Utils.DynamicLink.InvokeSetProperty(_View, "Type", Consts.WdViewType.wdPrintView);
             // The range found here is returned without a parent.
@@ -153,11 +153,11 @@ namespace Lanrinix.WordConnector.MSO
             Utils.DynamicLink.InvokeSetProperty(_View, "Type", Consts.WdViewType.wdMasterView);
             object _SubDocuments = Utils.DynamicLink.InvokeGetProperty(innerObject, "Subdocuments");
 
-            object _document = Utils.DynamicLink.InvokeGetProperty(_ActiveWindow, "Selection");
+            object _Selection = Utils.DynamicLink.InvokeGetProperty(_ActiveWindow, "Selection");
 
             // EndKey with the story unit moves the selection to the end of the document, so the
             // file is added there.
-            Utils.DynamicLink.InvokeMethod(_document, "EndKey", new object[] { Consts.WdUnits.wdStory });
+            Utils.DynamicLink.InvokeMethod(_Selection, "EndKey", new object[] { Consts.WdUnits.wdStory });
 
             Utils.DynamicLink.InvokeMethod(_SubDocuments, "AddFromFile", new object[] { path });
             Utils.DynamicLink.InvokeSetProperty(_SubDocuments, "Expanded", true);
@@ -224,8 +224,8 @@ namespace Lanrinix.WordConnector.MSO
         {
             // ActiveWindow builds a new Window each time, so the as-cast yields it, and the file
             // is inserted at that window's selection.
-            object doc = Utils.DynamicLink.InvokeGetProperty((ActiveWindow as Window).Object, "Selection");
-            Utils.DynamicLink.InvokeMethod(doc, "InsertFile", new object[] { FileName });
+            object selection = Utils.DynamicLink.InvokeGetProperty((ActiveWindow as Window).Object, "Selection");
+            Utils.DynamicLink.InvokeMethod(selection, "InsertFile", new object[] { FileName });
         }
         #endregion
     }

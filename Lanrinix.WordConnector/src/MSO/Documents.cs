@@ -52,9 +52,7 @@ namespace Lanrinix.WordConnector.MSO
             if (!File.Exists(template))                         
                 throw new FileNotFoundException("Не удалось найти файл по адресу", template);
 
-            object[] args ={template};
-            object doc = DynamicLink.InvokeMethod(this.list, "Add", args);
-			return new Document(doc, parent);
+			return new Document(DynamicLink.InvokeMethod(this.list, "Add", new object[] { template }), parent);
 		}
 		public Interfaces.IDocument Add()
 		{

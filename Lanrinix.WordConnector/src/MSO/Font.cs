@@ -1,7 +1,7 @@
 /*
  * Wraps a Word font object kept in its own field rather than in the shared base. Each property
- * maps to a late-bound get or set of the same name. Getters unbox the returned object with a
- * direct cast, so the boxed type must match the cast type exactly.
+ * maps to a late-bound get or set of the same name. Size, Bold and Italic convert the returned
+ * object, so any boxed numeric or boolean type reads.
  */
 namespace Lanrinix.WordConnector.MSO
 {

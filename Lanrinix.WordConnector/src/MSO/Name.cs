@@ -35,9 +35,9 @@ namespace Lanrinix.WordConnector.MSO
         {
             get
             {
-                Bookmark bmsub = new Bookmark(null);
-                bmsub.Object = Utils.DynamicLink.InvokeGetProperty(innerObject, "RefersToBookmark");
-                return bmsub;
+                Bookmark bookmark = new Bookmark(null);
+                bookmark.Object = Utils.DynamicLink.InvokeGetProperty(innerObject, "RefersToBookmark");
+                return bookmark;
             }
         }
 

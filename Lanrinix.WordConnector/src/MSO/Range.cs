@@ -49,9 +49,7 @@ namespace Lanrinix.WordConnector.MSO
             {
                 // The two-number form reads Range as a property of the parent with start and end,
                 // so (0, 10) on a document spans its first ten characters.
-                object[] args = new object[] { start, end };
-                // Set new range
-                Object = Utils.DynamicLink.Invoke(parent, "Range", System.Reflection.BindingFlags.GetProperty, args);
+                Object = Utils.DynamicLink.Invoke(parent, "Range", System.Reflection.BindingFlags.GetProperty, new object[] { start, end });
                 return this;
             }
         }
@@ -62,8 +60,7 @@ namespace Lanrinix.WordConnector.MSO
             {
                 // The one-number form calls Range as a method with a single argument instead of
                 // reading a property.
-                object[] args = new object[] { Index };
-                Object = Utils.DynamicLink.Invoke(parent, "Range", System.Reflection.BindingFlags.InvokeMethod, args);
+                Object = Utils.DynamicLink.Invoke(parent, "Range", System.Reflection.BindingFlags.InvokeMethod, new object[] { Index });
                 return this;
             }
         }
@@ -128,9 +125,8 @@ namespace Lanrinix.WordConnector.MSO
 
         public void InsertBreak(int Type)
         {
-            object[] args = new object[] { Type };
             // The break kind goes through unchanged as the only argument.
-            Utils.DynamicLink.InvokeMethod(Object, "InsertBreak", args);
+            Utils.DynamicLink.InvokeMethod(Object, "InsertBreak", new object[] { Type });
         }
 
         public Interfaces.ICells Cells
@@ -140,10 +136,9 @@ namespace Lanrinix.WordConnector.MSO
 
         public void InsertFile(string FileName)
         {
-            object[] args = new object[] { FileName };
             // The file name is the only argument, so any other options are left to the held
             // object.
-            Utils.DynamicLink.InvokeMethod(Object, "InsertFile", args);
+            Utils.DynamicLink.InvokeMethod(Object, "InsertFile", new object[] { FileName });
         }
 
         public Interfaces.IRange Previous
@@ -160,8 +155,7 @@ namespace Lanrinix.WordConnector.MSO
 
         public void InsertAfter(string Text)
         {
-            object[] args = new object[] { Text };
-            Utils.DynamicLink.InvokeMethod(Object, "InsertAfter", args);
+            Utils.DynamicLink.InvokeMethod(Object, "InsertAfter", new object[] { Text });
         }
 
         public Interfaces.IRows Rows

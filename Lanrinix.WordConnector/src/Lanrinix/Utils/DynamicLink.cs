@@ -82,8 +82,8 @@ namespace Lanrinix.Utils
         {
             // Dispatch commands act on the frame of the document's current controller, so the
             // document must have a view.
-            var CurConroller = DynamicLink.InvokeMethod(document, "getCurrentController", new object[0]);
-            return DynamicLink.InvokeMethod(CurConroller, "getFrame", new object[0]);
+            var currentController = DynamicLink.InvokeMethod(document, "getCurrentController", new object[0]);
+            return DynamicLink.InvokeMethod(currentController, "getFrame", new object[0]);
         }
 
         public static object ServiceManager
@@ -124,8 +124,7 @@ namespace Lanrinix.Utils
             object coreReflection = Invoke(ServiceManager, "createinstance", BindingFlags.InvokeMethod, "com.sun.star.reflection.CoreReflection");            
             object objType = Invoke(coreReflection, "forName", BindingFlags.InvokeMethod, enumName);
             object objField = Invoke(objType, "getField", BindingFlags.InvokeMethod, fieldName);
-            object answer = Invoke(objField, "get", BindingFlags.InvokeMethod, System.Reflection.Missing.Value);            
-            return answer;
+            return Invoke(objField, "get", BindingFlags.InvokeMethod, System.Reflection.Missing.Value);
         }
         public static string PathConverter(string file)
         {
