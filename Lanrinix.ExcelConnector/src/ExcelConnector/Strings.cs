@@ -15,24 +15,22 @@ namespace Lanrinix.ExcelConnector
         static int MakeNum(string str, int curPos)
         {
             // The buffer is as long as the part, so a number of any length fits.
-            char[] mass = new char[str.Length];
+            char[] digits = new char[str.Length];
             if (str.Length == 1)
                 return curPos;
             if (str[1] != '[')
             {
-                str.CopyTo(1, mass, 0, str.Length - 1);
+                str.CopyTo(1, digits, 0, str.Length - 1);
                 // Unused buffer characters stay as '\0' and end up inside the string passed to
                 // Convert.ToInt32.
-                string tStr = new string(mass);
-                return Convert.ToInt32(tStr);
+                return Convert.ToInt32(new string(digits));
             }
             else
             {
                 // Skips the letter and the opening bracket and drops the closing one: from "R[12]"
                 // the copy is "12".
-                str.CopyTo(2, mass, 0, str.Length - 3);
-                string tStr = new string(mass);
-                return curPos + Convert.ToInt32(tStr);
+                str.CopyTo(2, digits, 0, str.Length - 3);
+                return curPos + Convert.ToInt32(new string(digits));
             }
         }
 
@@ -68,8 +66,8 @@ namespace Lanrinix.ExcelConnector
         public static string ConvertR1C1(string R1C1, int curRow, int curCol)
         {
             StringBuilder sb = new StringBuilder("");
-            StringBuilder curC = new StringBuilder("");
-            StringBuilder curR = new StringBuilder("");
+            StringBuilder row = new StringBuilder("");
+            StringBuilder col = new StringBuilder("");
             // В файле адресация строк и колонок начинается с 1
             // В COM взаимодействии адресация начинается с 0
             curRow++;
@@ -77,59 +75,58 @@ namespace Lanrinix.ExcelConnector
 
             int codeZero = Convert.ToInt32('0');
             int codeNine = Convert.ToInt32('9');
-            string R = R1C1;
 
             // Обработать формулу 
             int i = 0;
-            // Example at row 5, column 3 (already 1-based): "=R[-1]C" becomes "=C4", and "=R2C1"
+            // Example at row 5, column 3 (already 1-based): "=R1C1[-1]C" becomes "=C4", and "=R2C1"
             // becomes "=A2".
             while (i < R1C1.Length)
             {
                 // Если текущий символ не R - добавить его к формуле (это может быть функция)
                 // An 'R' followed by anything but 'C', '[' or a digit is part of a word, such as TRUE.
-                if (R[i] != 'R' || Strings.IsFormula(R, i) || i + 1 == R1C1.Length
-                    || (R[i + 1] != 'C' && R[i + 1] != '[' && !char.IsDigit(R[i + 1])))
+                if (R1C1[i] != 'R' || Strings.IsFormula(R1C1, i) || i + 1 == R1C1.Length
+                    || (R1C1[i + 1] != 'C' && R1C1[i + 1] != '[' && !char.IsDigit(R1C1[i + 1])))
                 {
-                    sb.Append(R[i]);
+                    sb.Append(R1C1[i]);
                     i++;
                     continue;
                 }
                 // Выделить строку
-                curC.Length = 0;
-                curR.Length = 0;
-                // Collects the row part, from 'R' up to the next 'C', into curC despite the name;
-                // MakeNum later resolves it against the row.
-                for (; i < R1C1.Length && R[i] != 'C'; i++)
+                row.Length = 0;
+                col.Length = 0;
+                // Collects the row part, from 'R' up to the next 'C'; MakeNum later resolves it
+                // against the row.
+                for (; i < R1C1.Length && R1C1[i] != 'C'; i++)
                 {
-                    curC.Append(R[i]);
+                    row.Append(R1C1[i]);
                 }
                 // With no 'C' after it the 'R' starts no reference, and the rest stays as it is.
                 if (i == R1C1.Length)
                 {
-                    sb.Append(curC);
+                    sb.Append(row);
                     break;
                 }
-                // Here R[i] is the 'C'.
-                curR.Append(R[i]);
+                // Here R1C1[i] is the 'C'.
+                col.Append(R1C1[i]);
                 i++;
                 // Collects digits, brackets and minus signs after 'C', and stops just past a ']'
                 // so the next reference starts cleanly.
                 for (; i < R1C1.Length &&
-                       (R[i] == '[' || R[i] == ']' || R[i] == '-'
-                       || (Convert.ToInt32(R[i]) >= codeZero
-                       && Convert.ToInt32(R[i]) <= codeNine)); i++)
+                       (R1C1[i] == '[' || R1C1[i] == ']' || R1C1[i] == '-'
+                       || (Convert.ToInt32(R1C1[i]) >= codeZero
+                       && Convert.ToInt32(R1C1[i]) <= codeNine)); i++)
                 {
 
-                    curR.Append(R[i]);
-                    if (R[i] == ']')
+                    col.Append(R1C1[i]);
+                    if (R1C1[i] == ']')
                     {
                         i++;
                         break;
                     }
                 }
                 // Рассчитать координаты ячейки
-                sb.Append(MakeAddress(MakeNum(curC.ToString(), curRow),
-                    MakeNum(curR.ToString(), curCol)));
+                sb.Append(MakeAddress(MakeNum(row.ToString(), curRow),
+                    MakeNum(col.ToString(), curCol)));
             }
             return sb.ToString();
         }
@@ -169,24 +166,23 @@ namespace Lanrinix.ExcelConnector
         {
             // Bijective base 26 with no zero digit: 1 gives A, 26 gives Z, 27 gives AA, 52 gives
             // AZ.
-            int tAInt = Convert.ToInt32('A') - 1;
+            int beforeA = Convert.ToInt32('A') - 1;
             string result = "";
             do
             {
-                int ost = col % 26;
-                int rez = col / 26;
+                int remainder = col % 26;
+                int quotient = col / 26;
                 // A remainder of 0 means Z, so one is borrowed from the higher digit; 52 gives Z
                 // with 1 carried, which is A, so AZ.
-                if (ost == 0)
+                if (remainder == 0)
                 {
-                    ost = 26;
-                    rez--;
+                    remainder = 26;
+                    quotient--;
                 }
                 // At zero or below, the loop still runs once and adds the character just before
                 // 'A'.
-                string tnt = char.ConvertFromUtf32(tAInt + ost);
-                result = tnt + result;
-                col = rez;
+                result = char.ConvertFromUtf32(beforeA + remainder) + result;
+                col = quotient;
             } while (col > 0);
             return result;
         }

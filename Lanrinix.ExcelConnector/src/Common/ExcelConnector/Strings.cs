@@ -20,15 +20,13 @@ namespace Lanrinix.Common.ExcelConnector
    else if(Str[1]!='[')
    {
     Str.CopyTo(1,buf,0,Str.Length-1);
-    string S = new string(buf);
-    return Convert.ToInt32(S);
+    return Convert.ToInt32(new string(buf));
    }
    else
    {
     // Skips the letter and "[" and drops the trailing "]".
     Str.CopyTo(2,buf,0,Str.Length-3);
-    string S = new string(buf);
-    return curPos+Convert.ToInt32(S);
+    return curPos+Convert.ToInt32(new string(buf));
    }
   }
 
@@ -69,16 +67,15 @@ namespace Lanrinix.Common.ExcelConnector
    int i0 = Convert.ToInt32('0');
    int i9 = Convert.ToInt32('9');
 
-   string in_ = R1C1;
    int i=0;
    while(i<R1C1.Length)
    {
     // An 'R' starts a reference only when it is not part of a known function name and a C, a '['
     // or a digit follows it; else it is part of a word, such as TRUE.
-    if(in_[i]!='R' || IsFormula(in_,i) || i+1==R1C1.Length
-       || (in_[i+1]!='C' && in_[i+1]!='[' && !char.IsDigit(in_[i+1])))
+    if(R1C1[i]!='R' || IsFormula(R1C1,i) || i+1==R1C1.Length
+       || (R1C1[i+1]!='C' && R1C1[i+1]!='[' && !char.IsDigit(R1C1[i+1])))
     {
-     res.Append(in_[i]);
+     res.Append(R1C1[i]);
      i++;
     }
     else
@@ -86,9 +83,9 @@ namespace Lanrinix.Common.ExcelConnector
      row.Length=0;
      col.Length=0;
      // Everything from the R up to the C is the row part.
-     for(;i<R1C1.Length && in_[i]!='C';i++)
+     for(;i<R1C1.Length && R1C1[i]!='C';i++)
      {
-      row.Append(in_[i]);
+      row.Append(R1C1[i]);
      }
      // With no C after it the R starts no reference, and the rest stays as it is.
      if(i==R1C1.Length)
@@ -96,16 +93,16 @@ namespace Lanrinix.Common.ExcelConnector
       res.Append(row);
       break;
      }
-     col.Append(in_[i]);
+     col.Append(R1C1[i]);
      i++;
 	
      // The column part takes digits, brackets and minus signs, and stops after ']'. At row 0,
      // column 0, "=R[1]C2" gives "=B2".
-     for(;i<R1C1.Length && ( in_[i]=='[' || in_[i]==']' ||in_[i]=='-' || (Convert.ToInt32(in_[i])>=i0 &&
-						   Convert.ToInt32(in_[i])<=i9) );i++)
+     for(;i<R1C1.Length && ( R1C1[i]=='[' || R1C1[i]==']' ||R1C1[i]=='-' || (Convert.ToInt32(R1C1[i])>=i0 &&
+						   Convert.ToInt32(R1C1[i])<=i9) );i++)
      {
-      col.Append(in_[i]);
-      if(in_[i]==']')
+      col.Append(R1C1[i]);
+      if(R1C1[i]==']')
       {
        i++;
        break;

@@ -25,17 +25,17 @@ namespace Lanrinix.ExcelConnector.MSO
 		{
 			try
 			{
-				string myType = "Excel.Application";
-				Type myTyp = Type.GetTypeFromProgID(myType);
+				string progId = "Excel.Application";
+				Type type = Type.GetTypeFromProgID(progId);
 				
 				// With connectToExisting the running Excel instance is attached, otherwise a new
 				// one is started.
 				if (connectToExisting)
-					application = Marshal.GetActiveObject(myType);
+					application = Marshal.GetActiveObject(progId);
 				else
-					application = Activator.CreateInstance(myTyp);
+					application = Activator.CreateInstance(type);
 
-				workBooks = new WorkBooks((object)DynamicLink.Invoke(application, "Workbooks", BindingFlags.GetProperty), this);
+				workBooks = new WorkBooks(DynamicLink.Invoke(application, "Workbooks", BindingFlags.GetProperty), this);
 			}
 			catch (Exception e)
 			{
@@ -71,7 +71,7 @@ namespace Lanrinix.ExcelConnector.MSO
 		{
 			get
 			{
-				return new WorkBook((object)DynamicLink.Invoke(application, "ActiveWorkbook", BindingFlags.GetProperty), this);
+				return new WorkBook(DynamicLink.Invoke(application, "ActiveWorkbook", BindingFlags.GetProperty), this);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace Lanrinix.ExcelConnector.MSO
 		{
 			get
 			{
-				return new Window((object)DynamicLink.Invoke(application, "ActiveWindow", BindingFlags.GetProperty));
+				return new Window(DynamicLink.Invoke(application, "ActiveWindow", BindingFlags.GetProperty));
 			}
 		}
 

@@ -91,14 +91,14 @@ namespace Lanrinix.ExcelConnector.MSO
 		{
 			get
 			{
-				return new Font((object)DynamicLink.Invoke(this.Object, "Font", BindingFlags.GetProperty));
+				return new Font(DynamicLink.Invoke(this.Object, "Font", BindingFlags.GetProperty));
 			}
 		}
 		public IInterior Interior
 		{
 			get
 			{
-				return new Interior((object)DynamicLink.Invoke(this.Object, "Interior", BindingFlags.GetProperty));
+				return new Interior(DynamicLink.Invoke(this.Object, "Interior", BindingFlags.GetProperty));
 			}
 		}
 	}

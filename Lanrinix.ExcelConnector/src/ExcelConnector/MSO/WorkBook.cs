@@ -80,18 +80,18 @@ namespace Lanrinix.ExcelConnector.MSO
 			DynamicLink.Invoke(CodeModule, "AddFromString", BindingFlags.InvokeMethod, Script);
 			// Application.Run takes the macro name plus 30 optional arguments; slots left unset
 			// stay Type.Missing.
-			object[] prs = new object[31];
-			for (int i = 0; i < 31; i++) prs[i] = Type.Missing;
+			object[] runArgs = new object[31];
+			for (int i = 0; i < 31; i++) runArgs[i] = Type.Missing;
 			// Arguments start at slot 1 because slot 0 holds the macro name. More than 30
 			// arguments makes CopyTo throw.
-			par.CopyTo(prs, 1);
-			prs[0] = "Test";
+			par.CopyTo(runArgs, 1);
+			runArgs[0] = "Test";
 
 			// Requires the parent to be the MSO Application; any other IApplication gives null
 			// here.
 			try
 			{
-				DynamicLink.Invoke((parent as Application).Object, "Run", BindingFlags.InvokeMethod, prs);
+				DynamicLink.Invoke((parent as Application).Object, "Run", BindingFlags.InvokeMethod, runArgs);
 			}
 			finally
 			{

@@ -12,10 +12,9 @@ namespace Lanrinix.ExcelConnector.MSO {
         public WorkBooks(object obj, IApplication parent) : base(obj) { this.parent = parent; }
 
         public IWorkBook Add(string template) {
-            // Template is passed straight to Excel Add; the result is a workbook, despite the
-            // local name.
-            object workSheet = DynamicLink.Invoke(Object, "Add", BindingFlags.InvokeMethod, new object[] { template });
-            return new WorkBook(workSheet, parent);
+            // Template is passed straight to Excel Add.
+            object workBook = DynamicLink.Invoke(Object, "Add", BindingFlags.InvokeMethod, new object[] { template });
+            return new WorkBook(workBook, parent);
         }
         public IWorkBook Add() {
             return new WorkBook(DynamicLink.Invoke(Object, "Add", BindingFlags.InvokeMethod), parent);

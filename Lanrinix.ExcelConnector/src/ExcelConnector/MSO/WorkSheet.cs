@@ -77,8 +77,8 @@ namespace Lanrinix.ExcelConnector.MSO {
             DynamicLink.Invoke(Object, "Activate", BindingFlags.InvokeMethod);
         }
         private string GetUsedRange() {
-            object oCell1 = DynamicLink.Invoke(Object, "UsedRange", BindingFlags.GetProperty);
-            return DynamicLink.Invoke(oCell1, "Address", BindingFlags.GetProperty).ToString();
+            object usedRange = DynamicLink.Invoke(Object, "UsedRange", BindingFlags.GetProperty);
+            return DynamicLink.Invoke(usedRange, "Address", BindingFlags.GetProperty).ToString();
         }
         public bool SaveToWord(object Doc) {
             string printRange = GetUsedRange();
@@ -90,10 +90,10 @@ namespace Lanrinix.ExcelConnector.MSO {
                 string fileNameTemp = Path.GetTempFileName();
                 string file = fileNameTemp + ".htm";
                 try {
-                    object csp = DynamicLink.Invoke(workBook.Object, "PublishObjects", BindingFlags.GetProperty);
+                    object publishObjects = DynamicLink.Invoke(workBook.Object, "PublishObjects", BindingFlags.GetProperty);
                     // Publishes the used range under this sheet's name as HTML to the temp file.
-                    object dp = DynamicLink.Invoke(csp, "Add", BindingFlags.InvokeMethod, new object[] { xlSourceRange, file, Name, printRange, 0 });
-                    DynamicLink.Invoke(dp, "Publish", BindingFlags.InvokeMethod, new object[] { true });
+                    object publishObject = DynamicLink.Invoke(publishObjects, "Add", BindingFlags.InvokeMethod, new object[] { xlSourceRange, file, Name, printRange, 0 });
+                    DynamicLink.Invoke(publishObject, "Publish", BindingFlags.InvokeMethod, new object[] { true });
                     // Doc must support InsertFile; the HTML is inserted before the files are removed.
                     DynamicLink.Invoke(Doc, "InsertFile", BindingFlags.InvokeMethod, new object[] { file });
                 } finally {

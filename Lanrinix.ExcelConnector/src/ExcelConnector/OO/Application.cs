@@ -15,7 +15,7 @@ namespace Lanrinix.ExcelConnector.OO
 	[ClassInterface(ClassInterfaceType.None)]
 	public class Application : IApplication, IDisposable
 	{
-		private object excelApplication;
+		private object desktop;
         private Type objClassType;
         private WorkBooks workBooks;
         /// <summary>
@@ -33,8 +33,8 @@ namespace Lanrinix.ExcelConnector.OO
                 Type t = Type.GetTypeFromProgID("com.sun.star.ServiceManager", true);
                 serviceManager = Activator.CreateInstance(t);
 
-                excelApplication = DynamicLink.Invoke(ServiceManager, "createinstance", BindingFlags.InvokeMethod, "com.sun.star.frame.Desktop");
-                workBooks = new WorkBooks(excelApplication, this);
+                desktop = DynamicLink.Invoke(ServiceManager, "createinstance", BindingFlags.InvokeMethod, "com.sun.star.frame.Desktop");
+                workBooks = new WorkBooks(desktop, this);
   				visible = true;
             }
             catch (Exception ex)
@@ -88,8 +88,8 @@ namespace Lanrinix.ExcelConnector.OO
         {
 
             object oController = DynamicLink.Invoke(doc, "getCurrentController", BindingFlags.InvokeMethod);
-            object oDispatch = DynamicLink.Invoke(oController, "getFrame", BindingFlags.InvokeMethod);
-            object oWindow = DynamicLink.Invoke(oDispatch, "getContainerWindow", BindingFlags.InvokeMethod);
+            object oFrame = DynamicLink.Invoke(oController, "getFrame", BindingFlags.InvokeMethod);
+            object oWindow = DynamicLink.Invoke(oFrame, "getContainerWindow", BindingFlags.InvokeMethod);
             DynamicLink.Invoke(oWindow, "Enable", BindingFlags.PutDispProperty, value);
         }
 
@@ -132,10 +132,10 @@ namespace Lanrinix.ExcelConnector.OO
 
 		public void Dispose()
 		{
-			if (excelApplication != null)
+			if (desktop != null)
 			{
-				Marshal.ReleaseComObject(excelApplication);
-				excelApplication = null;
+				Marshal.ReleaseComObject(desktop);
+				desktop = null;
 			}
 			// Forces a full collection so released COM wrappers are finalized promptly.
 			GC.GetTotalMemory(true);

@@ -37,12 +37,12 @@ namespace Lanrinix.ExcelConnector.OO
                 // lines; any other index keeps the previous lineType.
                 switch (index)
                 {
-                    case 7: lineType = "leftLine"; break;
-                    case 8: lineType = "topLine"; break;
-                    case 9: lineType = "bottomLine"; break;
-                    case 10: lineType = "rightLine"; break;
-                    case 11: lineType = "verticalLine"; break;
-                    case 12: lineType = "horizontalLine"; break;
+                    case (int)Consts.Borders.LeftLine: lineType = "leftLine"; break;
+                    case (int)Consts.Borders.TopLine: lineType = "topLine"; break;
+                    case (int)Consts.Borders.BottomLine: lineType = "bottomLine"; break;
+                    case (int)Consts.Borders.RightLine: lineType = "rightLine"; break;
+                    case (int)Consts.Borders.VerticalLine: lineType = "verticalLine"; break;
+                    case (int)Consts.Borders.HorizontalLine: lineType = "horizontalLine"; break;
                 }
 
                 border = DynamicLink.Invoke(Object, lineType,
@@ -54,30 +54,30 @@ namespace Lanrinix.ExcelConnector.OO
 
         public int LineStyle
         {
-            // Every line style is stored as the -4138 weight; the value passed in is ignored.
-            set { Weight = -4138; }
+            // Every line style is stored as the Medium weight; the value passed in is ignored.
+            set { Weight = (int)Consts.Weight.Medium; }
         }
 
         public int Weight
         {
             set
             {
-                int t = value;
-                // Maps Excel weight codes to Calc line widths: -4138 to 100, 2 to 20, 4 to 200;
-                // other values pass through unchanged.
+                int width = value;
+                // Maps Excel weight codes to Calc line widths: Medium to 100, Thin to 20, Thick to
+                // 200; other values pass through unchanged.
                 switch (value)
                 {
-                    case -4138: t = 100; break;
-                    case 1: t = 1; break;
-                    case 2: t = 20; break;
-                    case 4: t = 200; break;
+                    case (int)Consts.Weight.Medium: width = 100; break;
+                    case (int)Consts.Weight.HairLine: width = 1; break;
+                    case (int)Consts.Weight.Thin: width = 20; break;
+                    case (int)Consts.Weight.Thick: width = 200; break;
                 }
 
                 // With no side chosen, every side from 7 to 12 is set in turn, each through the
                 // indexer.
                 if (border == null)
                 {
-                    for (int i = 7; i <= 12; i++)
+                    for (int i = (int)Consts.Borders.LeftLine; i <= (int)Consts.Borders.HorizontalLine; i++)
                         this[i].Weight = value;
                 }
                 else
@@ -85,7 +85,7 @@ namespace Lanrinix.ExcelConnector.OO
                     DynamicLink.Invoke(border,
                                  "innerLineWidth",
                       BindingFlags.SetProperty,
-                      new object[] { t });
+                      new object[] { width });
 
                     // The changed line is written back to the border object, then the border to
                     // the range, for the change to take effect.
@@ -106,12 +106,12 @@ namespace Lanrinix.ExcelConnector.OO
             set
             {
                 // -4105 is taken as index 1 from the colour table.
-                if (value == -4105)
+                if (value == (int)Consts.ColorIndex.Auto)
                     value = 1;
 
                 if (border == null)
                 {
-                    for (int i = 7; i <= 12; i++)
+                    for (int i = (int)Consts.Borders.LeftLine; i <= (int)Consts.Borders.HorizontalLine; i++)
                         this[i].ColorIndex = value;
                 }
                 else

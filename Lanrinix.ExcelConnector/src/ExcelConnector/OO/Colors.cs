@@ -12,15 +12,13 @@ namespace Lanrinix.ExcelConnector.OO
         {
             // The index wraps modulo the table length; a negative index gives a negative
             // remainder and throws.
-            int colInt = item[Index % item.Length];
-            byte[] bytes = BitConverter.GetBytes(colInt);
-            byte tb = bytes[0];
+            byte[] bytes = BitConverter.GetBytes(item[Index % item.Length]);
+            byte lowest = bytes[0];
             // Swapping the lowest and third byte swaps the red and blue positions: 0x0000FF
             // becomes 0xFF0000.
             bytes[0] = bytes[2];
-            bytes[2] = tb;
-            int r = BitConverter.ToInt32(bytes, 0);
-            return r;
+            bytes[2] = lowest;
+            return BitConverter.ToInt32(bytes, 0);
         }
 
         private static int[] item = new int[] {

@@ -59,21 +59,21 @@ namespace Lanrinix.ExcelConnector.OO
 				// Interfaces interpret column width in characters and we convert to cm by multipling
 				// into 0.1864, also the returned value from OO is in hundreths of mm
 				// http://api.openoffice.org/docs/DevelopersGuide/Spreadsheet/Spreadsheet.xhtml#1_1_6_4_1_Column_and_Row_Properties
-				return Convert.ToDouble(DynamicLink.Invoke(column, "width", BindingFlags.GetProperty, null)) / 1000 / 0.1864;
+				return Convert.ToDouble(DynamicLink.Invoke(column, "width", BindingFlags.GetProperty, null)) / 1000 / Consts.CoefCol;
 			}
 			set
 			{
 				// The inverse of the getter, truncated to whole hundredths of a millimetre: 20
 				// characters gives 3728.
-				DynamicLink.Invoke(column, "width", BindingFlags.SetProperty, (int)(value * 1000 * 0.1864));
+				DynamicLink.Invoke(column, "width", BindingFlags.SetProperty, (int)(value * 1000 * Consts.CoefCol));
 			}
 		}
 		
 		public void Copy(IColumn column)
 		{
 			object ws = parent.ParentWS.Object;
-			object row = DynamicLink.Invoke(ws, "getRows", BindingFlags.InvokeMethod, null);
-			int rowsCount = (int)DynamicLink.Invoke(row, "Count", BindingFlags.GetProperty, null);
+			object rows = DynamicLink.Invoke(ws, "getRows", BindingFlags.InvokeMethod, null);
+			int rowsCount = (int)DynamicLink.Invoke(rows, "Count", BindingFlags.GetProperty, null);
 			// The source spans every row of this column, from row 0 to Count - 1.
 			object sourceRange = DynamicLink.Invoke(ws, "getCellRangeByPosition", BindingFlags.InvokeMethod, Index, 0, Index, rowsCount - 1);
 			object sourceAddress = DynamicLink.Invoke(sourceRange, "getRangeAddress", BindingFlags.InvokeMethod, null);

@@ -67,8 +67,7 @@ namespace Lanrinix.ExcelConnector.OO {
 
         public Int32 Count {
             get {
-                object o = DynamicLink.Invoke(this.columns, "getCount", BindingFlags.InvokeMethod);
-                return (Int32)o;
+                return (Int32)DynamicLink.Invoke(this.columns, "getCount", BindingFlags.InvokeMethod);
             }
         }
     }

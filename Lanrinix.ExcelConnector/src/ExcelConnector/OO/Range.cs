@@ -63,16 +63,16 @@ namespace Lanrinix.ExcelConnector.OO
 		{
 			get
 			{
-				object rad = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
-				return (int) DynamicLink.Invoke(rad, "StartRow", BindingFlags.GetProperty) + 1;
+				object address = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
+				return (int) DynamicLink.Invoke(address, "StartRow", BindingFlags.GetProperty) + 1;
 			}
 		}
 		public int Left
 		{
 			get
 			{
-				object rad = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
-				return (int) DynamicLink.Invoke(rad, "StartColumn", BindingFlags.GetProperty) + 1;
+				object address = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
+				return (int) DynamicLink.Invoke(address, "StartColumn", BindingFlags.GetProperty) + 1;
 			}
 		}
 		
@@ -251,13 +251,13 @@ namespace Lanrinix.ExcelConnector.OO
 				{
 					// Incoming values are Excel alignment constants; anything unlisted falls back
 					// to STANDARD.
-					case -4160: //TOP
+					case (int)Consts.VerticalAlignment.Top:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellVertJustify", "TOP");
 						break;
-					case -4107: //BOTTOM
+					case (int)Consts.VerticalAlignment.Bottom:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellVertJustify", "BOTTOM");
 						break;
-					case -4108: //CENTER
+					case (int)Consts.VerticalAlignment.Center:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellVertJustify", "CENTER");
 						break;
 					default:
@@ -274,13 +274,13 @@ namespace Lanrinix.ExcelConnector.OO
 				int sValue;
 				switch (value)
 				{
-					case -4131: //LEFT
+					case (int)Consts.HorizontalAlignment.Left:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellHoriJustify", "LEFT");
 						break;
-					case -4152: //RIGHT
+					case (int)Consts.HorizontalAlignment.Right:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellHoriJustify", "RIGHT");
 						break;
-					case -4108: //CENTER
+					case (int)Consts.HorizontalAlignment.Center:
 						sValue = (int)DynamicLink.GetEnumValue("com.sun.star.table.CellHoriJustify", "CENTER");
 						break;
 					default:
@@ -326,7 +326,7 @@ namespace Lanrinix.ExcelConnector.OO
 				object column = DynamicLink.Invoke(columns, "getByIndex", BindingFlags.InvokeMethod, 0);
 				// Width is stored in 1/100 mm units; dividing by 1000 and by 0.1864 converts to
 				// the column-width scale, e.g. 1864 gives 10.
-				return Convert.ToDouble(DynamicLink.Invoke(column, "width", BindingFlags.GetProperty)) / 1000 / 0.1864;
+				return Convert.ToDouble(DynamicLink.Invoke(column, "width", BindingFlags.GetProperty)) / 1000 / Consts.CoefCol;
 			}
 			set
 			{
@@ -337,7 +337,7 @@ namespace Lanrinix.ExcelConnector.OO
 				for (int i = 0; i < nCol; i++)
 				{
 					object column = DynamicLink.Invoke(columns, "getByIndex", BindingFlags.InvokeMethod, i);
-					DynamicLink.Invoke(column, "width", BindingFlags.SetProperty, (int) (value * 1000 * 0.1864));
+					DynamicLink.Invoke(column, "width", BindingFlags.SetProperty, (int) (value * 1000 * Consts.CoefCol));
 				}
 			}
 		}
@@ -350,7 +350,7 @@ namespace Lanrinix.ExcelConnector.OO
 				object row = DynamicLink.Invoke(rows, "getByIndex", BindingFlags.InvokeMethod, 0);
 				// Height in 1/100 mm, divided by 1000 and 0.0355, gives the row-height scale, e.g.
 				// 355 gives 10.
-				return Convert.ToDouble(DynamicLink.Invoke(row, "height", BindingFlags.GetProperty)) / 1000 / 0.0355;
+				return Convert.ToDouble(DynamicLink.Invoke(row, "height", BindingFlags.GetProperty)) / 1000 / Consts.CoefRow;
 			}
 			set
 			{
@@ -360,7 +360,7 @@ namespace Lanrinix.ExcelConnector.OO
 				for (int i = 0; i < nRow; i++)
 				{
 					object row = DynamicLink.Invoke(rows, "getByIndex", BindingFlags.InvokeMethod, i);
-					DynamicLink.Invoke(row, "height", BindingFlags.SetProperty, (int) (value * 1000* 0.0355));
+					DynamicLink.Invoke(row, "height", BindingFlags.SetProperty, (int) (value * 1000* Consts.CoefRow));
 				}
 			}
 		}
@@ -466,10 +466,10 @@ namespace Lanrinix.ExcelConnector.OO
 			int delShift = deleteShift;
 			switch (deleteShift)
 			{
-				case -4162: //xlShiftUp
+				case (int)Consts.DeleteShift.Up:
 					delShift= (int)DynamicLink.GetEnumValue("com.sun.star.sheet.CellDeleteMode", "UP");
 					break;
-				case -4159: //xlShiftToLeft
+				case (int)Consts.DeleteShift.Left:
 					delShift = (int)DynamicLink.GetEnumValue("com.sun.star.sheet.CellDeleteMode", "LEFT");
 					break;
                 default:
@@ -482,7 +482,7 @@ namespace Lanrinix.ExcelConnector.OO
 		public void Delete()
 		{
 			// Use default for OO.org: xlUp
-			this.Delete(-4162);
+			this.Delete((int)Consts.DeleteShift.Up);
 		}		
 		public void BorderAround(int lineStyle)
 		{
@@ -560,11 +560,11 @@ namespace Lanrinix.ExcelConnector.OO
 			int insShift = insertShift;
 			switch (insertShift)
 			{
-				case -4161: //xlToRight
+				case (int)Consts.InsertShift.Right:
 					insShift= (int)DynamicLink.GetEnumValue("com.sun.star.sheet.CellInsertMode", "RIGHT");
 					break;
 
-				case -4121: //xlDown
+				case (int)Consts.InsertShift.Down:
 					insShift = (int)DynamicLink.GetEnumValue("com.sun.star.sheet.CellInsertMode", "DOWN");
 					break;
 

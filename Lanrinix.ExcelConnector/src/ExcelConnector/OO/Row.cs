@@ -49,9 +49,9 @@ namespace Lanrinix.ExcelConnector.OO {
         public double RowHeight {
             // UNO heights are in 1/100 mm; dividing by 1000 and by 0.0355 gives points. Example:
             // 500 becomes about 14.08.
-            get { return Convert.ToDouble(DynamicLink.Invoke(row, "height", BindingFlags.GetProperty)) / 1000 / 0.0355; }
+            get { return Convert.ToDouble(DynamicLink.Invoke(row, "height", BindingFlags.GetProperty)) / 1000 / Consts.CoefRow; }
             // Reverse conversion, truncated to an int: 15 points gives 532.
-            set { DynamicLink.Invoke(row, "height", BindingFlags.SetProperty, new object[] { (int)(value * 1000 * 0.0355) }); }
+            set { DynamicLink.Invoke(row, "height", BindingFlags.SetProperty, new object[] { (int)(value * 1000 * Consts.CoefRow) }); }
         }
         #region Copy
         /// <summary>
@@ -61,9 +61,9 @@ namespace Lanrinix.ExcelConnector.OO {
             object workSheet = this.Parent.ParentWorkSheet.Object;
             object oCols = DynamicLink.Invoke(workSheet, "getColumns", BindingFlags.InvokeMethod);
             Int32 ncols = (Int32)DynamicLink.Invoke(oCols, "Count", BindingFlags.GetProperty);
-            object oCell1 = DynamicLink.Invoke(workSheet, "getCellRangeByPosition", BindingFlags.InvokeMethod,
+            object sourceRange = DynamicLink.Invoke(workSheet, "getCellRangeByPosition", BindingFlags.InvokeMethod,
                 new object[] { 0, this.Index, ncols - 1, this.index2 });
-            object rangeAddress = DynamicLink.Invoke(oCell1, "getRangeAddress", BindingFlags.InvokeMethod);
+            object rangeAddress = DynamicLink.Invoke(sourceRange, "getRangeAddress", BindingFlags.InvokeMethod);
             object celladdress = DynamicLink.Invoke(DynamicLink.Invoke(workSheet, "getCellByPosition", BindingFlags.InvokeMethod,
                 new object[] { 0, (row as Row).Index }), "getCellAddress", BindingFlags.InvokeMethod);
             DynamicLink.Invoke(workSheet, "copyRange", BindingFlags.InvokeMethod, new object[] { celladdress, rangeAddress });

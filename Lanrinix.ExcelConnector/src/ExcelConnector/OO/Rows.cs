@@ -41,9 +41,9 @@ namespace Lanrinix.ExcelConnector.OO
             {
                 // Goes through the cell in column 0 of the requested row to reach that single row;
                 // the index is 1-based.
-                object o = DynamicLink.Invoke(workSheet, "getCellByPosition", BindingFlags.InvokeMethod, 0, index - 1);
-                object r=DynamicLink.Invoke(o, "getRows", BindingFlags.InvokeMethod);
-				return new Row(DynamicLink.Invoke(r, "getByIndex", BindingFlags.InvokeMethod, 0),index,rows,this);
+                object cell = DynamicLink.Invoke(workSheet, "getCellByPosition", BindingFlags.InvokeMethod, 0, index - 1);
+                object cellRows=DynamicLink.Invoke(cell, "getRows", BindingFlags.InvokeMethod);
+				return new Row(DynamicLink.Invoke(cellRows, "getByIndex", BindingFlags.InvokeMethod, 0),index,rows,this);
 			}
         }
 
@@ -113,8 +113,7 @@ namespace Lanrinix.ExcelConnector.OO
         {
             get 
             {
-				object o=DynamicLink.Invoke(rows, "getCount", BindingFlags.InvokeMethod);
-                return (int)o;
+                return (int)DynamicLink.Invoke(rows, "getCount", BindingFlags.InvokeMethod);
             }
         }
 

@@ -47,19 +47,19 @@ namespace Lanrinix.ExcelConnector.OO
 		{
 			// Visibility is set on the container window reached through controller, then frame,
 			// then window.
-			object cC = DynamicLink.Invoke(doc, "getCurrentController", BindingFlags.InvokeMethod, null);
-			object frame = DynamicLink.Invoke(cC, "getFrame", BindingFlags.InvokeMethod, null);
+			object controller = DynamicLink.Invoke(doc, "getCurrentController", BindingFlags.InvokeMethod, null);
+			object frame = DynamicLink.Invoke(controller, "getFrame", BindingFlags.InvokeMethod, null);
 			object containerWindow = DynamicLink.Invoke(frame, "getContainerWindow", BindingFlags.InvokeMethod, null);
 			DynamicLink.Invoke(containerWindow, "setVisible", BindingFlags.InvokeMethod, parent.Visible);
 		}
 		private WorkBook AddFunc(object[] arg)
 		{
-			object retObj = DynamicLink.Invoke(Object, "loadComponentFromUrl", BindingFlags.InvokeMethod, arg);
+			object document = DynamicLink.Invoke(Object, "loadComponentFromUrl", BindingFlags.InvokeMethod, arg);
 			// The document is recorded before its visibility is set, so a later SetVisible() also
 			// covers it.
-			workBooksList.Add(retObj);
-			SetVisible(retObj);
-			return new WorkBook(retObj, parent);
+			workBooksList.Add(document);
+			SetVisible(document);
+			return new WorkBook(document, parent);
 		}
 		public IWorkBook Add()
 		{

@@ -41,7 +41,7 @@ namespace Lanrinix.ExcelConnector.OO
 
         public IWorkSheet Add()
         {
-            Add((short)Count);
+            Add(Count);
             return this[Count];
         }
         /// <summary>

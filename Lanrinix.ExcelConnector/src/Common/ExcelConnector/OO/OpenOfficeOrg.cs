@@ -529,12 +529,12 @@ namespace Lanrinix.Common.ExcelConnector.OO
    get
    {
     // UNO width is in 1/100 mm, and this divides by 1000 and by 0.1864. A width of 1864 gives 10.
-    return Convert.ToDouble(Application.Invoke(_Column,"width", BindingFlags.GetProperty,null))/1000/0.1864;
+    return Convert.ToDouble(Application.Invoke(_Column,"width", BindingFlags.GetProperty,null))/1000/Consts.CoefCol;
    }
    set
    {
     // The reverse conversion, truncated to int; 10 becomes 1864.
-    Application.Invoke(_Column,"width",BindingFlags.SetProperty,new object[]{(int)(value*1000*0.1864)});
+    Application.Invoke(_Column,"width",BindingFlags.SetProperty,new object[]{(int)(value*1000*Consts.CoefCol)});
    }
   }
 
@@ -729,11 +729,11 @@ namespace Lanrinix.Common.ExcelConnector.OO
    get
    {
     // UNO height is in 1/100 mm, and this divides by 1000 and by 0.0355. A height of 355 gives 10.
-    return Convert.ToDouble(Application.Invoke(_Row,"height", BindingFlags.GetProperty,null))/1000/0.0355;
+    return Convert.ToDouble(Application.Invoke(_Row,"height", BindingFlags.GetProperty,null))/1000/Consts.CoefRow;
    }
    set
    {
-    Application.Invoke(_Row, "height", BindingFlags.SetProperty, new object[]{(int)(value*1000*0.0355)});
+    Application.Invoke(_Row, "height", BindingFlags.SetProperty, new object[]{(int)(value*1000*Consts.CoefRow)});
    }
   }
 

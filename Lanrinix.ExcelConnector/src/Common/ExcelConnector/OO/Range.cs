@@ -311,7 +311,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
                 // UNO widths are in hundredths of a millimetre; dividing by 1000 and by 0.1864
                 // gives Excel width units, so 1864 reads as 10.
-                return Convert.ToDouble(OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / 0.1864;
+                return Convert.ToDouble(OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefCol;
             }
             set
             {
@@ -322,7 +322,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
                     object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
                     // The inverse scale is truncated to int: 10 becomes 1864 and 10.5 becomes
                     // 1957.
-                    OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * 0.1864));
+                    OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefCol));
                 }
             }
         }
@@ -334,7 +334,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 object row = OO.Application.Invoke(_Range, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
                 object o = OO.Application.Invoke(row, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
                 // Heights are scaled by 0.0355: 355 hundredths of a millimetre read as 10.
-                return Convert.ToDouble(OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / 0.0355;
+                return Convert.ToDouble(OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefRow;
             }
             set
             {
@@ -343,7 +343,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 for (int i = 0; i < r; i++)
                 {
                     object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
-                    OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * 0.0355));
+                    OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefRow));
                 }
             }
         }
