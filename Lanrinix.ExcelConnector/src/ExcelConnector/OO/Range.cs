@@ -382,11 +382,11 @@ namespace Lanrinix.ExcelConnector.OO
 		}
 		public void Copy(IRange range)
 		{
-			object addr = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
-			// The source must be a single cell, since getCellAddress is read from it; its content
-			// is copied into this range's address on the same sheet.
-			object sourceAddr = DynamicLink.Invoke((range as Range).Object, "getCellAddress", BindingFlags.InvokeMethod);
-			DynamicLink.Invoke(this.workSheet, "copyRange", BindingFlags.InvokeMethod, sourceAddr, addr);
+			object sourceAddress = DynamicLink.Invoke(this.Object, "getRangeAddress", BindingFlags.InvokeMethod);
+			// The destination must be a single cell, since getCellAddress is read from it; this
+			// range's content is copied there on the same sheet.
+			object destinationAddress = DynamicLink.Invoke((range as Range).Object, "getCellAddress", BindingFlags.InvokeMethod);
+			DynamicLink.Invoke(this.workSheet, "copyRange", BindingFlags.InvokeMethod, destinationAddress, sourceAddress);
 		}
 
 		private IRange this[Column cell1, Column cell2] 

@@ -100,7 +100,7 @@ namespace Lanrinix.Common.ExcelConnector.MSO
             }
         }
         #endregion
-        #region Inovoke
+        #region Invoke
         /// <summary>
         /// Invoke method
         /// </summary>

@@ -26,9 +26,9 @@ namespace Lanrinix.Common.ExcelConnector.MSO
         {
             // ActiveSheet is read from the window, so the sheet shown in this window is used, not
             // a sheet passed in.
-            WorkSheet LWorkSheet = new WorkSheet(Application.Invoke(Object, "ActiveSheet", BindingFlags.GetProperty,
+            WorkSheet workSheet = new WorkSheet(Application.Invoke(Object, "ActiveSheet", BindingFlags.GetProperty,
                                                                     null));
-            LWorkSheet.Range[Row, Column].Select();
+            workSheet.Range[Row, Column].Select();
             Application.Invoke(Object, "FreezePanes", BindingFlags.SetProperty,
                                new object[] {true});
         }

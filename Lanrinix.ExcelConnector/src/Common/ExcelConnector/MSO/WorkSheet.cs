@@ -42,8 +42,7 @@ namespace Lanrinix.Common.ExcelConnector.MSO {
 				Object next = Application.Invoke(Object, "Next", System.Reflection.BindingFlags.GetProperty, null);
 				if (next == null)
 					return null;
-				WorkSheet result = new WorkSheet(next);
-				return result;
+				return new WorkSheet(next);
 			}
 		}
 

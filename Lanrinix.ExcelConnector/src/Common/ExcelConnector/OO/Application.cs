@@ -18,7 +18,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
     [Guid("C65C033B-1B8B-389C-853A-CD7D6CA49C79")]
     public class Application : IApplication
     {
-        private object _ExcelApp;
+        private object _Desktop;
         private Type objClassType;
         private WorkBooks _WorkBooks;
         /// <summary>
@@ -38,16 +38,16 @@ namespace Lanrinix.Common.ExcelConnector.OO
             {
                 // Passing true makes GetTypeFromProgID throw when the ProgID is not registered, so
                 // a machine without Calc fails here.
-                Type LoClass = Type.GetTypeFromProgID("com.sun.star.ServiceManager", true);
-                _ServiceManager = Activator.CreateInstance(LoClass);
-                _ExcelApp =
+                Type type = Type.GetTypeFromProgID("com.sun.star.ServiceManager", true);
+                _ServiceManager = Activator.CreateInstance(type);
+                _Desktop =
                     Invoke(_ServiceManager, "createinstance", BindingFlags.InvokeMethod,
                            new object[] {"com.sun.star.frame.Desktop"});
 
 
                 // The collection gets a back-reference so workbook operations can read application
                 // state such as Visible.
-                _WorkBooks = new WorkBooks(_ExcelApp, this);
+                _WorkBooks = new WorkBooks(_Desktop, this);
                 // Starts as true, matching what Visible reports before any setter call.
                 _Visible = true;
             }
@@ -108,8 +108,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
         {
             try
             {
-                object param = obj.GetType().InvokeMember(method, binding, null, obj, par);
-                return param;
+                return obj.GetType().InvokeMember(method, binding, null, obj, par);
             }
             catch (Exception e)
             {
@@ -138,11 +137,8 @@ namespace Lanrinix.Common.ExcelConnector.OO
         /// </summary>
         private static object InitiateAPropertyValue()
         {
-            object oPropertyValue =
-                Invoke(_ServiceManager, "Bridge_GetStruct", BindingFlags.InvokeMethod,
-                       new object[] {"com.sun.star.beans.PropertyValue"});
-
-            return oPropertyValue;
+            return Invoke(_ServiceManager, "Bridge_GetStruct", BindingFlags.InvokeMethod,
+                          new object[] {"com.sun.star.beans.PropertyValue"});
         }
 
         /// <summary>
@@ -157,9 +153,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
                                             new object[] {"com.sun.star.reflection.CoreReflection"});
             object oEnum = Invoke(oCoreReflection, "forName", BindingFlags.InvokeMethod, new object[] {enumName});
             object oField = Invoke(oEnum, "getField", BindingFlags.InvokeMethod, new object[] {fieldName});
-            object oValue = Invoke(oField, "get", BindingFlags.InvokeMethod, new object[] {Missing.Value});
-
-            return oValue;
+            return Invoke(oField, "get", BindingFlags.InvokeMethod, new object[] {Missing.Value});
         }
 
         /// <summary>
@@ -216,7 +210,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
         /// </summary>
         public void Close()
         {
-            Marshal.ReleaseComObject(_ExcelApp);
+            Marshal.ReleaseComObject(_Desktop);
             GC.GetTotalMemory(true);
             GC.Collect(0);
         }

@@ -41,32 +41,32 @@ namespace Lanrinix.Common.ExcelConnector.OO
             {
                 switch (index)
                 {
-                    case 7: //win32com.client.constants.xlEdgeLeft
+                    case (int)Consts.Borders.LeftLine:
                         _Border = OO.Application.Invoke(_Obj, "leftLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "leftLine";
                         break;
 
-                    case 8: //win32com.client.constants.xlEdgeTop
+                    case (int)Consts.Borders.TopLine:
                         _Border = OO.Application.Invoke(_Obj, "topLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "topLine";
                         break;
 
-                    case 9: //win32com.client.constants.xlEdgeBottom
+                    case (int)Consts.Borders.BottomLine:
                         _Border = OO.Application.Invoke(_Obj, "bottomLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "bottomLine";
                         break;
 
-                    case 10: //win32com.client.constants.xlEdgeRight
+                    case (int)Consts.Borders.RightLine:
                         _Border = OO.Application.Invoke(_Obj, "rightLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "rightLine";
                         break;
 
-                    case 11: //win32com.client.constants.xlInsideVertical
+                    case (int)Consts.Borders.VerticalLine:
                         _Border = OO.Application.Invoke(_Obj, "verticalLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "verticalLine";
                         break;
                     
-                    case 12: //win32com.client.constants.xlInsideHorizontal
+                    case (int)Consts.Borders.HorizontalLine:
                         _Border = OO.Application.Invoke(_Obj, "horizontalLine", System.Reflection.BindingFlags.GetProperty, null);
                         _LineType = "horizontalLine";
                         break;
@@ -81,7 +81,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
             {
                 // Any line style is mapped to a medium-weight line, since UNO border lines have no
                 // separate style value.
-                Weight = -4138; //win32com.client.constants.xlMedium
+                Weight = (int)Consts.Weight.Medium;
             }
         }
 
@@ -89,22 +89,22 @@ namespace Lanrinix.Common.ExcelConnector.OO
         {
             set
             {
-                int w = value;
+                int width = value;
                 // Excel weights become innerLineWidth in hundredths of a millimetre: hairline 1,
                 // thin 20, medium 100, thick 200; other values are used unchanged.
                 switch (value) 
                 {
-                     case -4138: //win32com.client.constants.xlMedium
-                        w = 100;
+                     case (int)Consts.Weight.Medium:
+                        width = 100;
                         break;
-                     case 1: //win32com.client.constants.xlHairline
-                        w = 1;
+                     case (int)Consts.Weight.HairLine:
+                        width = 1;
                         break;
-                     case 2: //win32com.client.constants.xlThin
-                        w = 20;
+                     case (int)Consts.Weight.Thin:
+                        width = 20;
                         break;
-                     case 4: //win32com.client.constants.xlThick
-                        w = 200;
+                     case (int)Consts.Weight.Thick:
+                        width = 200;
                         break;
                 }
 
@@ -112,14 +112,14 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 // _Border, so later writes go straight to the edge branch.
                 if (_Border == null)
                 {
-                    for (int i = 7; i <= 12; i++)
+                    for (int i = (int)Consts.Borders.LeftLine; i <= (int)Consts.Borders.HorizontalLine; i++)
                     {
                         this[i].Weight = value;
                     }
                 }
                 else
                 {
-                    OO.Application.Invoke(_Border, "innerLineWidth", System.Reflection.BindingFlags.SetProperty, w);
+                    OO.Application.Invoke(_Border, "innerLineWidth", System.Reflection.BindingFlags.SetProperty, width);
                     // The changed BorderLine is a copy, so it must be written back into the struct
                     // before the struct goes back to the range.
                     OO.Application.Invoke(_Obj, _LineType, System.Reflection.BindingFlags.SetProperty, _Border);
@@ -135,12 +135,12 @@ namespace Lanrinix.Common.ExcelConnector.OO
             set
             {
                 // Automatic colour is treated as palette index 1.
-                if (value == -4105) //win32com.client.constants.xlColorIndexAutomatic
+                if (value == (int)Consts.ColorIndex.Auto)
                     value = 1;
 
                 if (_Border == null)
                 {
-                    for (int i = 7; i <= 12; i++)
+                    for (int i = (int)Consts.Borders.LeftLine; i <= (int)Consts.Borders.HorizontalLine; i++)
                     {
                         this[i].ColorIndex = value;
                     }

@@ -71,14 +71,12 @@ namespace Lanrinix.Common.ExcelConnector.OO {
 		public static int Item(int Index) {
 			// Modulo makes large indices wrap around, so 58 gives entry 1; a negative index leaves
 			// a negative remainder and throws.
-			int color = _Item[Index % _Item.Length];
-			byte[] col = BitConverter.GetBytes(color);
+			byte[] col = BitConverter.GetBytes(_Item[Index % _Item.Length]);
 			// Swapping bytes 0 and 2 turns 0xRRGGBB into 0xBBGGRR, so 0x0000FF becomes 0xFF0000.
 			byte t = col[0];
 			col[0] = col[2];
 			col[2] = t;
-			int result = BitConverter.ToInt32(col, 0);
-			return result;
+			return BitConverter.ToInt32(col, 0);
 		}
 	}
 }

@@ -383,11 +383,11 @@ namespace Lanrinix.Common.ExcelConnector.OO
    get
    {
     // The one-based Index becomes zero-based. getCellByPosition takes column before row.
-    object fst = Application.Invoke(_WS, "getCellByPosition",BindingFlags.InvokeMethod,
+    object topCell = Application.Invoke(_WS, "getCellByPosition",BindingFlags.InvokeMethod,
 							 new object[]{Index-1,0});
 						
     // The column collection of a single cell holds just its column, hence getByIndex(0).
-    object column = Application.Invoke(fst, "getColumns", BindingFlags.InvokeMethod, null);
+    object column = Application.Invoke(topCell, "getColumns", BindingFlags.InvokeMethod, null);
     return new Column(Application.Invoke(column, "getByIndex", BindingFlags.InvokeMethod,
 								  new object[]{0}), Index, _Columns,this);
    }
@@ -433,9 +433,8 @@ namespace Lanrinix.Common.ExcelConnector.OO
   {
    get
    {
-    object Count = Application.Invoke(_Columns, "getCount", BindingFlags.InvokeMethod, null);
     // Unboxed as int, the type getCount returns.
-    return (int)Count;
+    return (int)Application.Invoke(_Columns, "getCount", BindingFlags.InvokeMethod, null);
    }
   }
 
@@ -549,13 +548,13 @@ namespace Lanrinix.Common.ExcelConnector.OO
     new object[]{Index,0,Index,cnt-1});
    object rngAddr = Application.Invoke(range,"getRangeAddress",BindingFlags.InvokeMethod,null);
    // The destination is the top cell of the target column. The cast assumes an OO Column.
-   object col2 = Application.Invoke(ws, "getCellByPosition",BindingFlags.InvokeMethod,
+   object targetCell = Application.Invoke(ws, "getCellByPosition",BindingFlags.InvokeMethod,
 					 new object[]{((Column)Column).Index,0});
-   object c2Addr =Application.Invoke(col2, "getCellAddress",
+   object targetAddress =Application.Invoke(targetCell, "getCellAddress",
 				  BindingFlags.InvokeMethod, null);
    // copyRange takes the destination address first and the source range second.
    Application.Invoke(ws,"copyRange",BindingFlags.InvokeMethod,
-    new object[]{c2Addr, rngAddr});
+    new object[]{targetAddress, rngAddr});
   }
   #endregion
  }
@@ -746,12 +745,12 @@ namespace Lanrinix.Common.ExcelConnector.OO
    object range =Application.Invoke(ws, "getCellRangeByPosition",BindingFlags.InvokeMethod,
     new object[]{0,Index,cnt-1,this._Index2});
    object rngAddr = Application.Invoke(range,"getRangeAddress",BindingFlags.InvokeMethod,null);
-   object col2 = Application.Invoke(ws, "getCellByPosition",BindingFlags.InvokeMethod,
+   object targetCell = Application.Invoke(ws, "getCellByPosition",BindingFlags.InvokeMethod,
 					 new object[]{0,((Row)Row).Index});
-   object c2Addr =Application.Invoke(col2, "getCellAddress",
+   object targetAddress =Application.Invoke(targetCell, "getCellAddress",
 				  BindingFlags.InvokeMethod, null);
    Application.Invoke(ws,"copyRange",BindingFlags.InvokeMethod,
-    new object[]{c2Addr, rngAddr});
+    new object[]{targetAddress, rngAddr});
   }
 
   public void Copy(object destination)
@@ -865,9 +864,9 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp = Convert.ToInt32(Application.Invoke(_Font,"charWeight",BindingFlags.GetProperty,null));
+     int weight = Convert.ToInt32(Application.Invoke(_Font,"charWeight",BindingFlags.GetProperty,null));
      // Only a weight of exactly 150 reads as bold; any other weight reads as not bold.
-     if(temp==150)
+     if(weight==150)
      {
       return true;
      }
@@ -886,17 +885,17 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp=0;
+     int weight=0;
      if(value==true)
      {
-      temp = 150;
+      weight = 150;
      }
      else
      {
       // 100 is the weight written for non-bold.
-      temp = 100;
+      weight = 100;
      }
-     Application.Invoke(_Font,"charWeight",BindingFlags.SetProperty,new object[]{temp});
+     Application.Invoke(_Font,"charWeight",BindingFlags.SetProperty,new object[]{weight});
     }
     else
     {
@@ -911,9 +910,9 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp = (int)Application.Invoke(_Font,"charPosture",BindingFlags.GetProperty,null);
+     int posture = (int)Application.Invoke(_Font,"charPosture",BindingFlags.GetProperty,null);
      // Only the ITALIC slant counts; other slants read as not italic.
-     if(temp==(int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "ITALIC")) //do italic
+     if(posture==(int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "ITALIC")) //do italic
      {
       return true;
      }
@@ -932,17 +931,17 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp=0;
+     int posture=0;
      if(value==true) //do italic
      {
-      temp = (int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "ITALIC");
+      posture = (int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "ITALIC");
      }
      else
      {
-      temp = (int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "NONE");
+      posture = (int)Application.GetEnumValue("com.sun.star.awt.FontSlant", "NONE");
      }
      
-     Application.Invoke(_Font, "charPosture", BindingFlags.SetProperty, new object[]{temp});
+     Application.Invoke(_Font, "charPosture", BindingFlags.SetProperty, new object[]{posture});
     }
     else
     {
@@ -957,9 +956,9 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp = Convert.ToInt32(Application.Invoke(_Font,"charUnderline",BindingFlags.GetProperty,null));
+     int underline = Convert.ToInt32(Application.Invoke(_Font,"charUnderline",BindingFlags.GetProperty,null));
      // Only the value 1 reads as underlined.
-     if(temp==1)
+     if(underline==1)
      {
       return true;
      }
@@ -978,17 +977,17 @@ namespace Lanrinix.Common.ExcelConnector.OO
    {
     if(_Font!=null)
     {
-     int temp=0;
+     int underline=0;
      if(value==true)
      {
-      temp = 1;
+      underline = 1;
      }
      else
      {
-      temp = 0;
+      underline = 0;
      }
 
-     Application.Invoke(_Font,"charUnderline",BindingFlags.SetProperty,new object[]{temp});     
+     Application.Invoke(_Font,"charUnderline",BindingFlags.SetProperty,new object[]{underline});     
     }
     else
     {

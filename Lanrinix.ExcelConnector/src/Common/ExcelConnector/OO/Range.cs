@@ -124,7 +124,7 @@ namespace Lanrinix.Common.ExcelConnector.OO
             {
                 // Excel-style 1-based indexes become 0-based UNO positions with the column first;
                 // row 2, col 3 with no shift gives getCellByPosition(2, 1).
-                _Range = OO.Application.Invoke(_WS, "getCellByPosition", System.Reflection.BindingFlags.InvokeMethod, col - 1 + _ColShift, row - 1 + +_RowShift);
+                _Range = OO.Application.Invoke(_WS, "getCellByPosition", System.Reflection.BindingFlags.InvokeMethod, col - 1 + _ColShift, row - 1 + _RowShift);
                 // Cell takes the 1-based shifted position and keeps it 0-based, as the two-cell
                 // indexer and Cells read it.
                 _Cell = new Cell(_WS, row + _RowShift, col + _ColShift);
@@ -141,9 +141,9 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 {
                     _Range = OO.Application.Invoke(_WS, "getCellRangeByName", System.Reflection.BindingFlags.InvokeMethod, name);
                     // The current cell is the range's top-left cell; the address is 0-based.
-                    object a = OO.Application.Invoke(_Range, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
-                    _Cell = new Cell(_WS, (int)OO.Application.Invoke(a, "StartRow", System.Reflection.BindingFlags.GetProperty, null) + 1,
-                                     (int)OO.Application.Invoke(a, "StartColumn", System.Reflection.BindingFlags.GetProperty, null) + 1);
+                    object address = OO.Application.Invoke(_Range, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+                    _Cell = new Cell(_WS, (int)OO.Application.Invoke(address, "StartRow", System.Reflection.BindingFlags.GetProperty, null) + 1,
+                                     (int)OO.Application.Invoke(address, "StartColumn", System.Reflection.BindingFlags.GetProperty, null) + 1);
                     return this;
                 }
                 catch
@@ -207,15 +207,15 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 // Walks from the sheet up three levels to reach the document object that owns the
                 // number formats.
                 object doc = Parent.Parent.Parent.Object;
-                object tmp = OO.Application.Invoke(doc, "CharLocale", System.Reflection.BindingFlags.GetProperty, null);
-                object nf = OO.Application.Invoke(doc, "getNumberFormats", System.Reflection.BindingFlags.InvokeMethod, null);
+                object locale = OO.Application.Invoke(doc, "CharLocale", System.Reflection.BindingFlags.GetProperty, null);
+                object formats = OO.Application.Invoke(doc, "getNumberFormats", System.Reflection.BindingFlags.InvokeMethod, null);
                 // queryKey looks up the format string for the document locale and returns the
                 // numeric key that the cell's NumberFormat property takes; a format the document
                 // lacks (-1) is added with addNew, which answers its key.
-                int k = (int)OO.Application.Invoke(nf, "queryKey", System.Reflection.BindingFlags.InvokeMethod, value, tmp, true);
-                if (k == -1)
-                    k = (int)OO.Application.Invoke(nf, "addNew", System.Reflection.BindingFlags.InvokeMethod, value, tmp);
-                OO.Application.Invoke(_Range, "NumberFormat", System.Reflection.BindingFlags.SetProperty, k);
+                int key = (int)OO.Application.Invoke(formats, "queryKey", System.Reflection.BindingFlags.InvokeMethod, value, locale, true);
+                if (key == -1)
+                    key = (int)OO.Application.Invoke(formats, "addNew", System.Reflection.BindingFlags.InvokeMethod, value, locale);
+                OO.Application.Invoke(_Range, "NumberFormat", System.Reflection.BindingFlags.SetProperty, key);
             }
         }
 
@@ -228,15 +228,15 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 // becomes STANDARD.
                 switch (value)
                 {
-                    case -4160: //win32com.client.constants.xlTop:
+                    case (int)Consts.VerticalAlignment.Top:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellVertJustify", "TOP");
                         break;
 
-                    case -4107: //win32com.client.constants.xlBottom:
+                    case (int)Consts.VerticalAlignment.Bottom:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellVertJustify", "BOTTOM");
                         break;
 
-                    case -4108: //win32com.client.constants.xlCenter:
+                    case (int)Consts.VerticalAlignment.Center:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellVertJustify", "CENTER");
                         break;
 
@@ -257,15 +257,15 @@ namespace Lanrinix.Common.ExcelConnector.OO
                 // Excel general constant, becomes STANDARD.
                 switch (value)
                 {
-                    case -4152: //win32com.client.constants.xlRight
+                    case (int)Consts.HorizontalAlignment.Right:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellHoriJustify", "RIGHT");
                         break;
 
-                    case -4131: //win32com.client.constants.xlLeft
+                    case (int)Consts.HorizontalAlignment.Left:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellHoriJustify", "LEFT");
                         break;
 
-                    case -4108: //win32com.client.constants.xlCenter
+                    case (int)Consts.HorizontalAlignment.Center:
                         res = (int)OO.Application.GetEnumValue("com.sun.star.table.CellHoriJustify", "CENTER");
                         break;
 
@@ -308,21 +308,21 @@ namespace Lanrinix.Common.ExcelConnector.OO
             {
                 // Only the first column is read, even when the range spans several.
                 object col = OO.Application.Invoke(_Range, "getColumns", System.Reflection.BindingFlags.InvokeMethod, null);
-                object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
+                object column = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
                 // UNO widths are in hundredths of a millimetre; dividing by 1000 and by 0.1864
                 // gives Excel width units, so 1864 reads as 10.
-                return Convert.ToDouble(OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefCol;
+                return Convert.ToDouble(OO.Application.Invoke(column, "width", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefCol;
             }
             set
             {
                 object col = OO.Application.Invoke(_Range, "getColumns", System.Reflection.BindingFlags.InvokeMethod, null);
-                int c = (int)OO.Application.Invoke(col, "getCount", System.Reflection.BindingFlags.InvokeMethod, null);
-                for (int i = 0; i < c; i++)
+                int count = (int)OO.Application.Invoke(col, "getCount", System.Reflection.BindingFlags.InvokeMethod, null);
+                for (int i = 0; i < count; i++)
                 {
-                    object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
+                    object column = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
                     // The inverse scale is truncated to int: 10 becomes 1864 and 10.5 becomes
                     // 1957.
-                    OO.Application.Invoke(o, "width", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefCol));
+                    OO.Application.Invoke(column, "width", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefCol));
                 }
             }
         }
@@ -331,19 +331,19 @@ namespace Lanrinix.Common.ExcelConnector.OO
         {
             get
             {
-                object row = OO.Application.Invoke(_Range, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
-                object o = OO.Application.Invoke(row, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
+                object rows = OO.Application.Invoke(_Range, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
+                object row = OO.Application.Invoke(rows, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0);
                 // Heights are scaled by 0.0355: 355 hundredths of a millimetre read as 10.
-                return Convert.ToDouble(OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefRow;
+                return Convert.ToDouble(OO.Application.Invoke(row, "height", System.Reflection.BindingFlags.GetProperty, null)) / 1000.0 / Consts.CoefRow;
             }
             set
             {
-                object col = OO.Application.Invoke(_Range, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
-                int r = (int)OO.Application.Invoke(col, "getCount", System.Reflection.BindingFlags.InvokeMethod, null);
-                for (int i = 0; i < r; i++)
+                object rows = OO.Application.Invoke(_Range, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
+                int count = (int)OO.Application.Invoke(rows, "getCount", System.Reflection.BindingFlags.InvokeMethod, null);
+                for (int i = 0; i < count; i++)
                 {
-                    object o = OO.Application.Invoke(col, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
-                    OO.Application.Invoke(o, "height", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefRow));
+                    object row = OO.Application.Invoke(rows, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, i);
+                    OO.Application.Invoke(row, "height", System.Reflection.BindingFlags.SetProperty, (int)(value * 1000.0 * Consts.CoefRow));
                 }
             }
         }
@@ -366,11 +366,11 @@ namespace Lanrinix.Common.ExcelConnector.OO
 
         public void Copy(IRange Range)
         {
-            object a = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
-            object b = OO.Application.Invoke((Range as Range).Object, "getCellAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+            object sourceAddress = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+            object destinationAddress = OO.Application.Invoke((Range as Range).Object, "getCellAddress", System.Reflection.BindingFlags.InvokeMethod, null);
             // copyRange takes the destination cell first and the source range address second; the
             // destination is the top-left cell of the target.
-            OO.Application.Invoke(_WS, "copyRange", System.Reflection.BindingFlags.InvokeMethod, b, a);
+            OO.Application.Invoke(_WS, "copyRange", System.Reflection.BindingFlags.InvokeMethod, destinationAddress, sourceAddress);
         }
 
         IRange this[Column cell1, Column cell2]
@@ -436,23 +436,23 @@ namespace Lanrinix.Common.ExcelConnector.OO
             // removeRange unchanged.
             switch (Param)
             {
-                case -4162: //win32com.client.constants.xlShiftUp
+                case (int)Consts.DeleteShift.Up:
                     mode = (int)OO.Application.GetEnumValue("com.sun.star.sheet.CellDeleteMode", "UP");
                     break;
 
-                case -4159: //win32com.client.constants.xlShiftToLeft
+                case (int)Consts.DeleteShift.Left:
                     mode = (int)OO.Application.GetEnumValue("com.sun.star.sheet.CellDeleteMode", "LEFT");
                     break;
             }
 
-            object r = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
-            OO.Application.Invoke(_WS, "removeRange", System.Reflection.BindingFlags.InvokeMethod, r, mode);
+            object address = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+            OO.Application.Invoke(_WS, "removeRange", System.Reflection.BindingFlags.InvokeMethod, address, mode);
         }
 
         public void Delete()
         {
             // With no argument, the remaining cells shift up, as in the Excel default.
-            Delete(-4162);
+            Delete((int)Consts.DeleteShift.Up);
         }
 
         public void BorderAround(int Param)
@@ -502,11 +502,11 @@ namespace Lanrinix.Common.ExcelConnector.OO
 
         public void AddComment()
         {
-            object r = OO.Application.Invoke(Object, "getCellAddress", System.Reflection.BindingFlags.InvokeMethod, null);
-            object n = OO.Application.Invoke(Parent.Object, "getAnnotations", System.Reflection.BindingFlags.InvokeMethod, null);
+            object address = OO.Application.Invoke(Object, "getCellAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+            object annotations = OO.Application.Invoke(Parent.Object, "getAnnotations", System.Reflection.BindingFlags.InvokeMethod, null);
             // A new annotation with empty text is added at the cell's address; this needs _Range
             // to be a single cell.
-            OO.Application.Invoke(n, "insertNew", System.Reflection.BindingFlags.InvokeMethod, r, "");
+            OO.Application.Invoke(annotations, "insertNew", System.Reflection.BindingFlags.InvokeMethod, address, "");
         }
 
         public IComment Comment
@@ -524,17 +524,17 @@ namespace Lanrinix.Common.ExcelConnector.OO
             // through unchanged.
             switch (Param)
             {
-                case -4161: //win32com.client.constants.xlShiftToRight
+                case (int)Consts.InsertShift.Right:
                     mode = (int)OO.Application.GetEnumValue("com.sun.star.sheet.CellInsertMode", "RIGHT");
                     break;
 
-                case -4121: //win32com.client.constants.xlShiftDown
+                case (int)Consts.InsertShift.Down:
                     mode = (int)OO.Application.GetEnumValue("com.sun.star.sheet.CellInsertMode", "DOWN");
                     break;
 
             }
-            object r = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
-            OO.Application.Invoke(_WS, "insertCells", System.Reflection.BindingFlags.InvokeMethod, r, mode);
+            object address = OO.Application.Invoke(Object, "getRangeAddress", System.Reflection.BindingFlags.InvokeMethod, null);
+            OO.Application.Invoke(_WS, "insertCells", System.Reflection.BindingFlags.InvokeMethod, address, mode);
         }
 
         public void Clear()

@@ -34,10 +34,10 @@ namespace Lanrinix.Common.ExcelConnector.OO {
 				// Calc positions are zero-based while Index is one-based, so row 1 is read from
 				// position (0, 0).
 				var cell = Application.Invoke(_WS, "getCellByPosition", System.Reflection.BindingFlags.InvokeMethod, 0, Index - 1);
-				var parent = Application.Invoke(cell, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
+				var cellRows = Application.Invoke(cell, "getRows", System.Reflection.BindingFlags.InvokeMethod, null);
 				// Takes a cell in column A of the row, then its single row, so the row object
 				// matches that index alone.
-				return new Row(Application.Invoke(parent, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0), Index, _Rows, this);
+				return new Row(Application.Invoke(cellRows, "getByIndex", System.Reflection.BindingFlags.InvokeMethod, 0), Index, _Rows, this);
 			}
 		}
 		public IRow this[String Name] {
@@ -81,7 +81,7 @@ namespace Lanrinix.Common.ExcelConnector.OO {
 			Application.Invoke(_WS, "group", System.Reflection.BindingFlags.InvokeMethod, addr, orient);
 		}
 
-		public int Count { get { object result = Application.Invoke(_Rows, "getCount", System.Reflection.BindingFlags.InvokeMethod, null); return (int)result; } }
+		public int Count { get { return (int)Application.Invoke(_Rows, "getCount", System.Reflection.BindingFlags.InvokeMethod, null); } }
 
 		public void AutoFit() {
 			// Calc uses the optimalHeight property in place of an AutoFit call.

@@ -56,37 +56,37 @@ namespace Lanrinix.Common.ExcelConnector.OO
         {
             // Inserts at position Count, which is the end, and then returns it by its 1-based
             // index.
-            Add((short)Count);
+            Add(Count);
             return this[Count];
         }
 
         private int Find(IWorkSheet WS)
         {
-            int l = -1;
+            int position = -1;
             // Returns the 0-based position of the last sheet whose name matches, or -1 when there
             // is none.
             for (int i = 1; i <= Count; i++)
             {
                 if (this[i].Name == WS.Name)
-                    l = i-1;
+                    position = i-1;
             }
-            return l;
+            return position;
         }
 
         public IWorkSheet Add(Object Param, IWorkSheet WS)
         {
-            int l = Find(WS);
-            // Inserts after WS, at 0-based l+1, so its 1-based index is l+2.
-            Add(l + 1);
-            return this[l + 2];
+            int position = Find(WS);
+            // Inserts after WS, at 0-based position+1, so its 1-based index is position+2.
+            Add(position + 1);
+            return this[position + 2];
        }
 
         public IWorkSheet Add(IWorkSheet WS)
         {
-            int l = Find(WS);
-            // Inserts before WS; if WS is not found, l is -1.
-            Add(l);
-            return this[l + 1];
+            int position = Find(WS);
+            // Inserts before WS; if WS is not found, position is -1.
+            Add(position);
+            return this[position + 1];
 
         }
         public IWorkSheet this[int Index]
