@@ -78,7 +78,7 @@ namespace Lanrinix.ExcelConnector
 
             // Обработать формулу 
             int i = 0;
-            // Example at row 5, column 3 (already 1-based): "=R1C1[-1]C" becomes "=C4", and "=R2C1"
+            // Example at row 5, column 3 (already 1-based): "=R[-1]C" becomes "=C4", and "=R2C1"
             // becomes "=A2".
             while (i < R1C1.Length)
             {
